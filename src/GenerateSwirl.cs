@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using UnityEngine.Analytics;
+using UnityEngine.Assertions;
+using UnityEngine.Scripting;
+using UnityEngine.Rendering;
+using Boo.Lang;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[Serializable]
+public class GenerateSwirl : MonoBehaviour
+{
+    public TextAsset commonWords;
+    public string listString;
+    public string testField;
+    private System.Collections.Generic.List<string> wordList;
+
+    public virtual void fillList(string res)
+    {
+        // The res argument is not used; the word list always comes from commonWords. A trailing
+        // newline yields an empty last entry.
+        string[] lines = commonWords.text.Split(new char[] { '\n' });
+        wordList = new System.Collections.Generic.List<string>();
+        foreach (string line in lines)
+        {
+            wordList.Add(line.Trim());
+        }
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+}

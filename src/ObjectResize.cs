@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using UnityEngine.Analytics;
+using UnityEngine.Assertions;
+using UnityEngine.Scripting;
+using UnityEngine.Rendering;
+using Boo.Lang;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[Serializable]
+public class ObjectResize : MonoBehaviour
+{
+    public Vector3 initialScale;
+    public float constant = 1f;
+    public bool scaleZ = true;
+
+    public virtual void Start()
+    {
+        initialScale = transform.localScale;
+        InvokeRepeating("Resize", 0f, 1f);
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Resize()
+    {
+        Vector2 screenSize = new Vector2((float)Screen.width, (float)Screen.height);
+        // Every axis is scaled by height over width. Example: 1920x1080 portrait gives a ratio of
+        // about 1.78.
+        float ratio = screenSize.y / screenSize.x;
+
+        Vector3 scale = transform.localScale;
+        // Each axis is computed from initialScale, not the current scale, so repeated calls do not
+        // compound.
+        scale.x = initialScale.x * ratio * constant;
+        transform.localScale = scale;
+
+        scale = transform.localScale;
+        scale.y = initialScale.y * ratio * constant;
+        transform.localScale = scale;
+
+        if (scaleZ)
+        {
+            scale = transform.localScale;
+            scale.z = initialScale.z * ratio * constant;
+            transform.localScale = scale;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using UnityEngine.Analytics;
+using UnityEngine.Assertions;
+using UnityEngine.Scripting;
+using UnityEngine.Rendering;
+using Boo.Lang;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[Serializable]
+public class RotateTexture : MonoBehaviour
+{
+    public float rotAmount;
+    private float smoothRot;
+    private float deltaSmooth;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // The target is squared, so negative rotAmount still spins the same way and speed grows
+        // quickly with each boost.
+        smoothRot = Mathf.SmoothDamp(smoothRot, rotAmount * rotAmount, ref deltaSmooth, 1f);
+        transform.RotateAround(transform.position, Vector3.forward, Time.deltaTime * smoothRot);
+    }
+
+    public virtual void Stop()
+    {
+        smoothRot = 0f;
+        rotAmount = 0f;
+        deltaSmooth = 0f;
+    }
+}

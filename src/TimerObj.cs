@@ -1,0 +1,93 @@
+using System;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class TimerObj : MonoBehaviour
+{
+	public TimerObj() => this.tickTime = 0.3448276f;
+
+	public bool counting;
+
+	public float Countdown;
+
+	public float startTime;
+
+	public UnityEngine.AudioSource ticker;
+
+	public float tickTime;
+
+	public float phase;
+
+	public UnityEngine.GameObject timerObj2;
+
+	public UnityEngine.GameObject textObj;
+
+	private int tickSamples;
+
+	private int pNum;
+
+	public float rotTarget;
+
+	public int tickNum;
+
+	public float needleSpeed;
+
+	public PlayerScript playerScript;
+
+	public UnityEngine.GameObject ticket;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// Beat length in samples assumes 44100 Hz audio; the default 0.3448276 s gives 15207
+		// samples.
+		this.tickSamples = Mathf.RoundToInt(this.tickTime * 44100f);
+		int num = Mathf.RoundToInt(this.phase * (float)this.tickSamples);
+		this.tickNum = (this.ticker.timeSamples + num) / this.tickSamples;
+		if (this.counting && this.pNum != this.tickNum)
+		{
+			// Falls from 0 toward -360 over Countdown seconds; halfway is -180.
+			this.rotTarget = ((this.startTime - Time.time) * 360f / this.Countdown);
+			// The needle kicks back 3 degrees on the tick frame, then snaps to rotTarget.
+			float num2 = this.transform.eulerAngles.z - 3f;
+			Vector3 eulerAngles = this.transform.eulerAngles;
+			eulerAngles.z = num2;
+			this.transform.eulerAngles = eulerAngles;
+			this.timerObj2.SendMessage("Tick", this.IsOdd(this.tickNum));
+			this.textObj.SendMessage("Tick", this.IsOdd(this.tickNum));
+		}
+		else
+		{
+			float num2 = this.rotTarget;
+			Vector3 eulerAngles2 = this.transform.eulerAngles;
+			eulerAngles2.z = num2;
+			this.transform.eulerAngles = eulerAngles2;
+		}
+		this.pNum = this.tickNum;
+		// The ticket shows only while rotTarget lies strictly between -350 and -260 degrees and
+		// the circle is still open.
+		if (!this.playerScript.isCircleComplete() && !(this.rotTarget >= -260f) && !(this.rotTarget <= -350f))
+		{
+			this.ticket.SendMessage("Show");
+		}
+		else
+		{
+			this.ticket.SendMessage("Hide");
+		}
+	}
+
+	public virtual void start(float timeToCount)
+	{
+		this.counting = true;
+		this.transform.rotation = Quaternion.Euler(Vector2.zero);
+		this.Countdown = timeToCount;
+		this.startTime = Time.time;
+	}
+
+	public virtual bool IsOdd(int VAL) => !(VAL % 2 == 0);
+}

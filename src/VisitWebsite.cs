@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class VisitWebsite : MonoBehaviour {
+	
+	/// <summary>
+	/// Does nothing when called.
+	/// </summary>
+	public void visitSite () {
+	}
+}
