@@ -20,4 +20,12 @@ public class GuiShowHide : MonoBehaviour {
 	public void OnTouchDown () {
 	
 	}
+
+	public void Show () {
+		GetComponent<Renderer>().enabled = true;
+	}
+
+	public void Hide () {
+		GetComponent<Renderer>().enabled = false;
+	}
 }
