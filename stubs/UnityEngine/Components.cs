@@ -165,6 +165,8 @@ namespace UnityEngine
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
+		public bool playAutomatically = true;
+		bool begun;
 
 		public void AddClip(AnimationClip newClip, string newName)
 		{
@@ -180,6 +182,7 @@ namespace UnityEngine
 		{
 			AnimationState state = this[animation];
 			if (state == null) { Debug.LogError($"The animation state {animation} could not be played because it couldn't be found!"); return false; }
+			begun = true;
 			foreach (AnimationState s in states) if (s != state) s.playing = false;
 			if (!state.playing && state.speed < 0 && state.time <= 0) state.time = state.length;
 			state.playing = true;
@@ -193,6 +196,8 @@ namespace UnityEngine
 		void IFrameAdvance.Advance(float dt)
 		{
 			if (!enabled) return;
+			if (!begun && playAutomatically && clip != null) Play();
+			begun = true;
 			foreach (AnimationState s in states.Where(s => s.playing).ToArray())
 			{
 				float before = s.time;
@@ -231,6 +236,8 @@ namespace UnityEngine
 		public float pitch = 1;
 		public float volume = 1;
 		public bool loop;
+		public bool playOnAwake = true;
+		bool begun;
 		public int timeSamples;
 		public bool isPlaying { get; private set; }
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
@@ -241,6 +248,8 @@ namespace UnityEngine
 
 		void IFrameAdvance.Advance(float dt)
 		{
+			if (!begun && playOnAwake) Play();
+			begun = true;
 			if (!isPlaying || !enabled) return;
 			timeSamples += (int)Math.Round(44100 * dt);
 			if (timeSamples < clip.samples) return;

@@ -40,6 +40,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject copy = ((GameObject)(Object)original).Clone(null);
+			copy.name += "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Wake(copy);
