@@ -100,7 +100,7 @@ static class BoardScene
 		m.textDisplay.Add<textBox>().Glow = Obj("WordGlow", 0, 0, m.textDisplay);
 		m.textDisplay.GetComponent<textBox>().Glow.Visual();
 		m.textDisplay.GetComponent<textBox>().glowColor = Rgb(1, 1, 1, 0.26f);
-		m.numDisplay = Obj("TurnsLeft", 3.8f, 8.4f);
+		m.numDisplay = Obj("TurnsLeft", 3.8f, 8.4f, null, board != Board.Timed);
 		m.numDisplay.Label();
 		m.pointsDisplay = Obj("Points", -3.8f, 8.4f);
 		m.pointsDisplay.Label("0");

@@ -108,6 +108,7 @@ static class Scenes
 		MasterScript m = BoardScene.Make(Board.Timed);
 		PlayerScript player = m.Players[0].GetComponent<PlayerScript>();
 		FillSwirl fill = m.Players[0].Add<FillSwirl>();
+		m.Players[0].Add<GenerateSwirl>().commonWords = Resources.Load("swirls") as TextAsset;
 		m.fillSwirl = fill;
 		fill.swirlList = "swirls";
 		fill.pointsS = m.gamePoints.GetComponent<pointsScript>();

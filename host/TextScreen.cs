@@ -23,7 +23,7 @@ static class TextScreen
 		foreach (GameObject o in shown.Where(o => o.GetComponent<Renderer>()?.material.mainTexture != null))
 			s.AppendLine($"{o.name} shows: {o.GetComponent<Renderer>().material.mainTexture.name}");
 		IEnumerable<string> buttons = shown.Where(o => o.GetComponent<Collider>() is Collider c && c.enabled && !o.GetComponent<SlotScript>())
-			.Select(o => Alpha(o) < 0.6f ? o.name + " (faded)" : o.name);
+			.Select(o => o.name + (Alpha(o) < 0.6f ? " (faded)" : "") + (o.GetComponent<GenericButton>()?.pulse == true ? " (pulsing)" : ""));
 		s.AppendLine("buttons: " + string.Join(", ", buttons));
 		return s.ToString();
 	}
@@ -42,11 +42,10 @@ static class TextScreen
 
 	static string Text(GameObject o) => o.GetComponent<TextMesh>()?.text ?? o.GetComponent<Text>()?.text ?? "";
 
-	static float Alpha(GameObject o)
-	{
-		Renderer r = Renderer(o);
-		return r == null ? 1 : r.material.color.a;
-	}
+	static float Alpha(GameObject o) => Renderer(o) is Renderer r ? Alpha(r.material) : 1;
+
+	// A tinted material fades with its tint.
+	static float Alpha(Material m) => m.color.a * (m.HasProperty("_TintColor") ? m.GetColor("_TintColor").a : 1);
 
 	// Its own renderer, or the nearest one above it, decides whether it shows.
 	static Renderer Renderer(GameObject o)
@@ -61,7 +60,7 @@ static class TextScreen
 		Camera cam = Camera.main;
 		if (!o.activeInHierarchy || cam == null || (cam.cullingMask & (1 << o.layer)) == 0) return false;
 		Renderer r = Renderer(o);
-		if (r != null && (!r.enabled || r.material.color.a < 0.05f)) return false;
+		if (r != null && (!r.enabled || Alpha(r.material) < 0.05f)) return false;
 		if (r == null && o.GetComponent<Collider>() == null && o.GetComponent<Text>() == null) return false;
 		Vector3 v = cam.WorldToViewportPoint(o.transform.position);
 		return v.x > -0.05f && v.x < 1.05f && v.y > -0.05f && v.y < 1.05f;

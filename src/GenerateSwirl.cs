@@ -18,6 +18,8 @@ public class GenerateSwirl : MonoBehaviour
     public string listString;
     public string testField;
     private System.Collections.Generic.List<string> wordList;
+    public int dictionary;
+    public int level;
 
     public virtual void fillList(string res)
     {
@@ -37,5 +39,28 @@ public class GenerateSwirl : MonoBehaviour
 
     public virtual void Update()
     {
+    }
+
+    /// <summary>
+    /// Answers with a ten-letter ring from the word list, through receiveResult on this object.
+    /// </summary>
+    public virtual void sendResult()
+    {
+        if (wordList == null)
+        {
+            fillList(listString);
+        }
+        testField = wordList[UnityEngine.Random.Range(0, wordList.Count - 1)];
+        SendMessage("receiveResult", testField);
+    }
+
+    public virtual void useDict(int dict)
+    {
+        dictionary = dict;
+    }
+
+    public virtual void setLevel(int lev)
+    {
+        level = lev;
     }
 }

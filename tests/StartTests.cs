@@ -10,7 +10,7 @@ public class StartTests
 		string screen = game.Run("show");
 		Assert.Equal("MainMenu3", Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("Manager"));
-		Assert.Contains("buttons: Face to Face, Single Player, Online, Timed, Tutorial, Credits", screen);
+		Assert.Contains("buttons: Face to Face, Single Player, Online, Timed, Tutorial (pulsing), Credits", screen);
 		Assert.Empty(Debug.errors);
 	}
 }

@@ -37,6 +37,7 @@ namespace UnityEngine
 			foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
 		}
 		public void SetColor(string propertyName, Color value) => colors[propertyName] = value;
+		public bool HasProperty(string propertyName) => colors.ContainsKey(propertyName);
 		public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out Color c) ? c : new Color(0, 0, 0, 0);
 	}
 
