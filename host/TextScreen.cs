@@ -19,6 +19,12 @@ static class TextScreen
 				s.AppendLine(Ring(master, p));
 		foreach (var group in shown.Where(o => Text(o) != "" && (!master || o != master.popupObj)).GroupBy(o => o.name.EndsWith("(Clone)") ? o.transform.parent.name : o.name))
 			s.AppendLine($"{group.Key}: {string.Join("", group.Select(Text)).Replace("\n", " / ")}");
+		if (master)
+		{
+			string[] sky = { master.flareObj.GetComponent<LensFlare>().enabled ? "flare" : null, master.auroraObj.GetComponent<Renderer>().enabled ? "aurora" : null,
+				master.sunriseSun.activeSelf ? "sunrise" : null, master.Rain.activeSelf ? "storm" : null, master.CamSpin.GetBool("Upside-Down") ? "view turned upside down" : null };
+			if (sky.Any(x => x != null)) s.AppendLine("sky: " + string.Join(", ", sky.Where(x => x != null)));
+		}
 		if (master && master.popupBlock) s.AppendLine("popup: " + master.popupObj.GetComponent<TextMesh>().text.Replace("\n", " / "));
 		foreach (GameObject o in shown.Where(o => o.GetComponent<Renderer>()?.material.mainTexture != null))
 			s.AppendLine($"{o.name} shows: {o.GetComponent<Renderer>().material.mainTexture.name}");

@@ -17,6 +17,25 @@ static class Play
 		return session;
 	}
 
+	// Through the menu into a face-to-face game at level one, two or three.
+	public static Session FaceToFace(string level = "Level One", int seed = 1)
+	{
+		Session game = Start(0, seed);
+		game.Run("wait 2", "tap Face to Face", "wait 0.5", "tap Continue", "tap Continue", "tap Continue", "wait 0.5", "tap " + level, "wait 2");
+		return game;
+	}
+
+	public static MasterScript Master => GameObject.Find("MasterScript").GetComponent<MasterScript>();
+
+	public static PlayerScript Player(int number) => Master.Players[number].GetComponent<PlayerScript>();
+
+	// Puts the given letters into a player's ring, slot 0 first.
+	public static void SetRing(int player, string letters)
+	{
+		for (int i = 0; i < 10; i++)
+			Player(player).slots[i].GetComponent<SlotScript>().SetBall(letters[i] - 'A');
+	}
+
 	public static string Run(this Session session, params string[] commands)
 	{
 		string output = "";

@@ -35,7 +35,11 @@ namespace UnityEngine
 			if (index < 0) Debug.LogError($"Level '{name}' couldn't be loaded because it is not in the scene list.");
 			else Engine.RequestLevel(index);
 		}
-		public static void OpenURL(string url) => openedUrls.Add(url);
+		public static void OpenURL(string url)
+		{
+			openedUrls.Add(url);
+			Console.WriteLine("[open] " + url);
+		}
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
