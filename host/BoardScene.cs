@@ -15,7 +15,7 @@ static class BoardScene
 	static readonly int[] Freqs = { 5, 1, 2, 2, 6, 1, 2, 2, 5, 1, 1, 3, 2, 4, 4, 2, 1, 4, 4, 4, 2, 1, 1, 1, 1, 1 };
 	static readonly int[] Values = { 1, 3, 3, 2, 1, 4, 2, 4, 1, 8, 5, 1, 3, 1, 1, 3, 10, 1, 1, 1, 1, 4, 4, 8, 4, 10, 0 };
 	static readonly int[] Intervals = { 0, 2, -2, 1, 3, -1, 2, -3, 4, 1, -2, 2, -1, 1, 0, 3, -4, 1, 2, -1, 3, -2, 1, -3, 2, 4 };
-	static readonly int[] PointValues = { 0, 0, 10, 20, 35, 55, 80, 110, 150, 200, 260, 330, 400 };
+	static readonly int[] PointValues = { 0, 0, 30, 60, 100, 150, 210, 280, 360, 450, 550, 660, 780 };
 	static readonly Color Gold = Rgb(1, 0.8f, 0.3f), Blue = Rgb(0.3f, 0.6f, 1);
 
 	public static MasterScript Make(Board board)
