@@ -252,20 +252,6 @@ static class BoardScene
 		igb.gameSettingsPage.Label("Sound and music");
 		igb.pointValImage = Obj("PointValues", 0, -5, panel, false);
 		igb.pointValImage.Label(string.Join(" ", PointValues.Skip(2).Select((v, i) => $"{i + 3}:{v}")));
-
-		m.menuPopUpObj = Obj("ContinuePage", 0, 0);
-		m.menuPopUpObj.Visual(1, false);
-		m.menuPopUpObj.Touchable(8, 6, false);
-		m.menuPopUpObj.Clips(false, ("ContinuePageAnim", 0.5f));
-		GameObject pageContinue = Obj("PageContinue", 0, 1, m.menuPopUpObj);
-		pageContinue.transform.localPosition = new Vector3(0, 1, -1);
-		pageContinue.Touchable(3, 1);
-		pageContinue.Add<inGameMenu>().buttonNum = 1;
-		GameObject pageMenu = Obj("PageMainMenu", 0, -1, m.menuPopUpObj);
-		pageMenu.transform.localPosition = new Vector3(0, -1, -1);
-		pageMenu.Touchable(3, 1);
-		pageMenu.Add<inGameMenu>().buttonNum = 2;
-		m.MenuScript = Obj("MenuScreen").Add<NewInGameMenu>();
 	}
 
 	static void MakeSinglePlayer(MasterScript m, Board board)
@@ -278,16 +264,39 @@ static class BoardScene
 		done.Touchable(2.4f, 1, false);
 		Obj("DoneLabel", 0, 0, done).Visual(1, false);
 		m.SPWinButton = done.Add<IAmDone>();
-		GameObject scores = Obj("HighScores", 0, -3, null, false);
+		GameObject tryAgain = Button("Try Again", 0, -1.2f, m.loseText, "restartGame", true);
+		tryAgain.Add<singlePlayerTryAgain>();
+
+		// The in-game menu of single player holds the local high scores and the leaderboard button.
+		InGameButtons menu = GameObject.Find("InGameMenu").GetComponent<InGameButtons>();
+		GameObject scores = Obj("HighScores", 0, -4, menu.gameObject);
 		m.MyHighScores = scores.Add<MyHighScores>();
 		m.MyHighScores.highScoreText = Obj("HighScoreText", 0, 0, scores).Label().gameObject;
+		menu.highScoreObj = m.MyHighScores.highScoreText.GetComponent<TextMesh>();
+		Button("High Scores", 0, -3.5f, menu.gameObject, "showHighScores");
 		m.adObj = Obj("Ad", 0, 0, null, false);
 		m.adObj.Visual();
-		if (board != Board.Timed)
-		{
-			m.gameCenterButton = Button("GameCenter", -3.8f, -8, null, "showGooglePlay", true, 1.2f, 1.2f);
-			m.gameCenterButton.Add<GameCenterButton>();
-		}
+		if (board == Board.Timed) return;
+
+		m.gameCenterButton = Obj("GameCenter", -4.4f, -7.4f);
+		Button("Leaderboard", 0, 0, m.gameCenterButton, "showGooglePlay", true, 1.2f, 1.2f).Add<GameCenterButton>();
+		Button("Achievements", 0, -1.4f, m.gameCenterButton, "showGooglePlay", true, 1.2f, 1.2f).Add<GameCenterButton1>().showAch = true;
+		GameObject scoresButton = Obj("My Scores", 4.4f, -7.4f);
+		scoresButton.Visual();
+		scoresButton.Touchable(1.2f, 1.2f);
+		scoresButton.Add<showHighScores>();
+
+		m.Share = Obj("Share", 0, -9.2f);
+		Social social = m.Share.Add<Social>();
+		social.Post = m.Share.Add<Poster>();
+		social.pointsDisplay = m.pointsDisplay.GetComponent<TextMesh>();
+		social.WordDisplay = m.textDisplay.GetComponent<TextMesh>();
+		social.twitter = Button("Twitter", -3, 0, m.Share, "Twitter", false, 1.2f, 1);
+		social.facebook = Button("Facebook", -1.5f, 0, m.Share, "Facebook", false, 1.2f, 1);
+		social.mail = Button("Mail", 0, 0, m.Share, "Mail", false, 1.2f, 1);
+		GameObject shareWords = Button("Share Words", 2, 0, m.Share, "GetWords", true, 1.6f, 1);
+		shareWords.Add<GetWordsJS>();
+		shareWords.Add<PlatformServices>();
 	}
 
 	static void MakeBar(MasterScript m)
@@ -313,6 +322,21 @@ static class BoardScene
 
 	static void MakeOnline(MasterScript m)
 	{
+		// The online game's menu screen: a page between the rings with continue and main menu.
+		m.menuPopUpObj = Obj("ContinuePage", 0, 0);
+		m.menuPopUpObj.Visual(1, false);
+		m.menuPopUpObj.Touchable(6, 2.4f, false);
+		m.menuPopUpObj.Clips(false, ("ContinuePageAnim", 0.5f));
+		string[] names = { "PageContinue", "PageMainMenu" };
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject button = Obj(names[i], 0, 0, m.menuPopUpObj);
+			button.transform.localPosition = new Vector3(i == 0 ? -1.5f : 1.5f, 0, -1);
+			button.Touchable(2.8f, 1);
+			button.Add<inGameMenu>().buttonNum = i + 1;
+		}
+		m.MenuScript = Obj("MenuScreen").Add<NewInGameMenu>();
+
 		m.playerText = Button("PlayerText", 0, 9.2f, null, "viewMain", true);
 		m.playerText.Add<playerTextScript>();
 		Obj("PlayerTextShadow", 0, 0, m.playerText).Visual();

@@ -772,6 +772,11 @@ public class PlayerScript : MonoBehaviour{
 	
 	public void Achieve (string achID, string achMessage) {
 		MScript.gameObject.SendMessage("Achieve", achID );
+		// The popup shows only the first time each achievement is unlocked.
+		if (PlayerPrefs.GetInt("Achieved " + achID) < 1) {
+			PlayerPrefs.SetInt("Achieved " + achID, 1);
+			MScript.popupAchieve(achMessage);
+		}
 	}
 	
 	public void whenTurnComplete () {

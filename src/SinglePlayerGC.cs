@@ -30,5 +30,7 @@ public class SinglePlayerGC : UnityEngine.MonoBehaviour
 
     public virtual void showHighScores()
     {
+        if (UnityEngine.GameObject.Find("Manager"))
+            UnityEngine.GameObject.Find("Manager").SendMessage("showLeaderboards");
     }
 }

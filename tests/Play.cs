@@ -8,9 +8,9 @@ using Xunit;
 // A fresh run of the program on its own data folder.
 static class Play
 {
-	public static Session Start(int scene = 0, int seed = 1)
+	public static Session Start(int scene = 0, int seed = 1, string data = null)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "word-ring-tests", Guid.NewGuid().ToString("N"));
+		data = data ?? Path.Combine(Path.GetTempPath(), "word-ring-tests", Guid.NewGuid().ToString("N"));
 		Session session = new Session(data, seed);
 		Debug.errors.Clear();
 		session.Begin(scene);
@@ -22,6 +22,16 @@ static class Play
 	{
 		Session game = Start(0, seed);
 		game.Run("wait 2", "tap Face to Face", "wait 0.5", "tap Continue", "tap Continue", "tap Continue", "wait 0.5", "tap " + level, "wait 2");
+		return game;
+	}
+
+	// Through the menu into single player: "Beginner", "Classic" or "Timed Challenge".
+	public static Session Single(string mode = "Classic", string data = null)
+	{
+		Session game = Start(0, 1, data);
+		game.Run("wait 2", "tap Single Player", "wait 0.5");
+		if (game.Run("show").Contains("Continue")) game.Run("tap Continue", "tap Continue", "wait 0.5");
+		game.Run("tap " + mode, "wait 2");
 		return game;
 	}
 
