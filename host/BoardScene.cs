@@ -259,7 +259,7 @@ static class BoardScene
 		m.loseText = Obj("LoseText", 0, 5.2f, null, false).Label("OUT OF TURNS").gameObject;
 		GameObject doneHolder = Obj("DoneHolder", 0, 5.2f);
 		doneHolder.Clips(false, ("ScaleIn", 0.4f));
-		GameObject done = Obj("Done", 0, 0, doneHolder);
+		GameObject done = Obj(board == Board.Timed ? "WinButton" : "Done", 0, 0, doneHolder);
 		done.Visual(1, false);
 		done.Touchable(2.4f, 1, false);
 		Obj("DoneLabel", 0, 0, done).Visual(1, false);

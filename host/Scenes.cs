@@ -144,6 +144,13 @@ static class Scenes
 		fill.timeScript = timer.timerObj2.GetComponent<timer2>();
 		fill.textObj = timer.textObj.GetComponent<Text>();
 		m.timerImage = timer.timerObj2;
+
+		// Done stays on screen: tapped with the ring full it deals the next level at once.
+		GameObject done = Obj("Done", 3.8f, 3.6f);
+		done.Visual();
+		done.Touchable(2.4f, 1);
+		Obj("DoneLabel", 0, 0, done).Visual();
+		done.Add<IAmDone>();
 	}
 
 	// The timed mode's tutorial pages: dragged sideways, they settle on the page nearest the centre.

@@ -25,6 +25,8 @@ static class TextScreen
 				master.sunriseSun.activeSelf ? "sunrise" : null, master.Rain.activeSelf ? "storm" : null, master.CamSpin.GetBool("Upside-Down") ? "view turned upside down" : null };
 			if (sky.Any(x => x != null)) s.AppendLine("sky: " + string.Join(", ", sky.Where(x => x != null)));
 		}
+		TimerObj clock = Engine.Objects.Select(o => o.GetComponent<TimerObj>()).FirstOrDefault(t => t != null);
+		if (clock && clock.counting && !master.gameWon) s.AppendLine($"clock: {Mathf.Max(0, clock.startTime + clock.Countdown - Time.time):F0} s left");
 		if (master && master.popupBlock) s.AppendLine("popup: " + master.popupObj.GetComponent<TextMesh>().text.Replace("\n", " / "));
 		foreach (GameObject o in shown.Where(o => o.GetComponent<Renderer>()?.material.mainTexture != null))
 			s.AppendLine($"{o.name} shows: {o.GetComponent<Renderer>().material.mainTexture.name}");

@@ -202,8 +202,8 @@ public class FillSwirl : MonoBehaviour
             pointsS.points += ((pointsScript)MScript.pointsDisplay.GetComponent(typeof(pointsScript))).points;
             PScript.unHighlight();
             Invoke("DelayedSend", 0.3f);
-            // Stops any pending repeat so that only the coroutine below triggers the next round.
-            CancelInvoke("randomizeSwirl");
+            // Stops the pending round's coroutine so that only the one below triggers the next round.
+            StopAllCoroutines();
             float levelTime = levelList[Mathf.Clamp(level, 0, levelList.Length - 1)].z;
             StartCoroutine(retriggerRandomize(levelTime));
             timer.start(levelTime);
