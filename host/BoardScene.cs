@@ -90,7 +90,7 @@ static class BoardScene
 		m.Timer.Clips(false, ("ProtoTimer", 60), ("ProtoTimerBack", 60));
 
 		m.UndoObj = Obj("Undo", -3.8f, players == 1 ? -5.5f : -7.8f);
-		m.UndoObj.Visual();
+		m.UndoObj.Visual().material.color = Rgb(1, 1, 1, 0);
 		m.UndoObj.Touchable();
 		m.UndoObj.Audio().playOnAwake = false;
 		m.UndoObj.Add<UndoScript>();
@@ -109,7 +109,7 @@ static class BoardScene
 		m.gamePoints.Label("0");
 		m.gamePoints.Add<pointsScript>();
 		m.backlight = Obj("Backlight").With<Light>();
-		m.flareObj = Obj("Flare").With<LensFlare>();
+		m.flareObj = Obj("Flare").With<LensFlare>(f => f.enabled = false);
 		m.flareObj.Clips(false, ("Flare", 2.5f));
 		m.fadeToWhite = Obj("WhiteFade");
 		m.fadeToWhite.Visual(1, false);

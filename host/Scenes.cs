@@ -48,7 +48,7 @@ static class Scenes
 		m.tutSpinLetter = 4;
 		PlayerScript player = m.Players[0].GetComponent<PlayerScript>(), opponent = m.Players[1].GetComponent<PlayerScript>();
 		GameObject hand = Obj("Hand", 0, -6);
-		hand.Visual();
+		hand.Visual().material.mainTexture = Image("Hand hint");
 		hand.Clips(false, ("HandSwipe", 1.5f), ("HandSwap", 1.5f), ("HandSpin", 1.5f));
 		hand.Add<Hand>().currentAnimation = "";
 		TutorialInteract tut = m.Players[0].Add<TutorialInteract>();
@@ -56,13 +56,19 @@ static class Scenes
 		tut.MScript = m;
 		tut.PScript = player;
 		tut.OScript = opponent;
+		// The centre stays hidden until the player's first word the other way reveals it.
+		player.centralSlot.GetComponent<Collider>().enabled = false;
+		GameObject centreBall = player.centralSlot.GetComponent<SlotScript>().currentBall;
+		centreBall.GetComponent<Renderer>().enabled = false;
+		centreBall.GetComponent<Light>().enabled = false;
 		tut.initString = "RATSWORDIN";
 		tut.initCenterString = "E";
 		tut.spinString = "P";
 		tut.handObj = hand;
 		tut.handAnim = "HandSwap";
 		tut.textures = new[] { Image("Swipe a word around your ring"), Image("Now swipe a word the other way round"), Image("All words go one way: that word turned the direction"),
-			Image("Drag the centre letter onto your ring"), Image("Oops: that swap does not make a word"), Image("Turn the key to spin a new centre letter"), Image("Oops: spin after your swap"), Image("Turn the key again to end your turn") };
+			Image("Spin, swap, then end your turn"), Image("Oops: spin before you swap"), Image("Turn the key to spin a new centre letter"), Image("Oops: one spin a turn"),
+			Image("Drag the centre letter onto the first letter of your ring"), Image("Turn the key again to end your turn"), Image("Watch your friend's turn") };
 		tut.tutText = Obj("TutorialText", 0, 0.2f);
 		tut.tutText.Visual().material.mainTexture = tut.textures[0];
 		tut.tutText.Clips(false, ("TextChange", 0.5f));
@@ -76,12 +82,15 @@ static class Scenes
 		tut.textOnSwap = true;
 		tut.oopsSwap = 4;
 		tut.rightSwap = 0;
-		tut.swapBeforeSpin = true;
 		tut.textOnSpin = true;
 		tut.oopsSpin = 6;
 		tut.changeBottomOnSpin = true;
 		tut.changeBottomTo = 7;
-		tut.hideKeyOnSwap = false;
+		tut.changeTopTextOnSwap = true;
+		tut.ChangeTopTo = 8;
+		tut.hideBottomOnSwap = true;
+		tut.changeBottomTextOnDone = true;
+		tut.ChangeBottomToOnDone = 9;
 		TutorialOpponent opp = m.Players[1].Add<TutorialOpponent>();
 		opp.Master = m.gameObject;
 		opp.MScript = m;

@@ -72,9 +72,9 @@ public class Session
 		for (int i = 0; i < words.Length;)
 		{
 			int n = words.Length - i;
-			while (n > 0 && Target(string.Join(" ", words.Skip(i).Take(n))) == null) n--;
+			while (n > 0 && Target(string.Join(" ", words.Skip(i).Take(n))) is null) n--;
 			if (n == 0) return "nothing to touch named " + words[i] + "\n";
-			points.Add(Camera.main.WorldToScreenPoint(Target(string.Join(" ", words.Skip(i).Take(n))).bounds.center));
+			points.Add(Camera.main.WorldToScreenPoint(Target(string.Join(" ", words.Skip(i).Take(n))).Value));
 			i += n;
 		}
 		Touch(points[0], TouchPhase.Began);
@@ -95,6 +95,11 @@ public class Session
 		Engine.Frame();
 	}
 
-	static Collider Target(string name) =>
-		Engine.Objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+	// Where the named object is touched: its collider's centre, or else its position.
+	static Vector3? Target(string name)
+	{
+		GameObject[] named = Engine.Objects.Where(o => o.name == name && o.activeInHierarchy).ToArray();
+		Collider touchable = named.Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+		return touchable ? touchable.bounds.center : named.Length > 0 ? named[0].transform.position : null;
+	}
 }

@@ -44,7 +44,8 @@ static class TextScreen
 			return m.letterStrings[ball.letter] + (ball.highlighted >= 1 ? "*" : ball.nowSelected >= 1 ? "^" : " ");
 		}
 		string turn = m.playersTurn == p.playerNum ? (p.Key.GetComponent<KeyScript>().SpinDone ? " (turn; key ends it)" : " (turn; key spins)") : "";
-		string centre = m.playersTurn == p.playerNum ? Letter(p.centralSlot).Trim() : "-";
+		bool shown = p.centralSlot.GetComponent<SlotScript>().currentBall.GetComponent<Renderer>().enabled;
+		string centre = m.playersTurn == p.playerNum && shown ? Letter(p.centralSlot).Trim() : "-";
 		return $"ring {p.name}{turn}: " + string.Join(" ", p.slots.Select(Letter)) + $" centre {centre}";
 	}
 

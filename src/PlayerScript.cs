@@ -259,7 +259,7 @@ public class PlayerScript : MonoBehaviour{
 		for (int x = 0; x < wordList.Length; x++) {
 			// The list is checked before being cleared, so the tutorial only gets changeDir when
 			// words had really been found.
-			if (wordList[x] != "") wasListEmpty = false;
+			if (!string.IsNullOrEmpty(wordList[x])) wasListEmpty = false;
 			wordList[x] = "";
 		}
 

@@ -32,6 +32,16 @@ public void Update ()
 
 }
 
+// The preset strings become letter indexes, and the set letters replace the dealt ones once
+// every ball has drawn its own.
+public void Start()
+{
+	for (int i = 0; i < initLetters.Length; i++) initLetters[i] = System.Array.IndexOf(MScript.letterStrings, initString[i].ToString());
+	initCenterLetter = System.Array.IndexOf(MScript.letterStrings, initCenterString);
+	spinLetter = System.Array.IndexOf(MScript.letterStrings, spinString);
+	Invoke("setToTut", 0.1f);
+}
+
 public void setToTut()
 {
 	int i = 0;
