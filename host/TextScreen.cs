@@ -43,7 +43,8 @@ static class TextScreen
 			BallScript ball = slot.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>();
 			return m.letterStrings[ball.letter] + (ball.highlighted >= 1 ? "*" : ball.nowSelected >= 1 ? "^" : " ");
 		}
-		string turn = m.playersTurn == p.playerNum ? (p.Key.GetComponent<KeyScript>().SpinDone ? " (turn; key ends it)" : " (turn; key spins)") : "";
+		string turn = m.playersTurn != p.playerNum || m.gameWon ? "" : m.forceLock ? " (waiting for the other player)"
+			: p.Key.GetComponent<KeyScript>().SpinDone ? " (turn; key ends it)" : " (turn; key spins)";
 		bool shown = p.centralSlot.GetComponent<SlotScript>().currentBall.GetComponent<Renderer>().enabled;
 		string centre = m.playersTurn == p.playerNum && shown ? Letter(p.centralSlot).Trim() : "-";
 		return $"ring {p.name}{turn}: " + string.Join(" ", p.slots.Select(Letter)) + $" centre {centre}";

@@ -452,6 +452,7 @@ public class MasterScript : MonoBehaviour
 					// first, then the time-challenge ratings replace the text.
 					if (!userWon && singlePlayer) winWordsText.text = "MAYBE NEXT TIME?";
 					else if (loadWordsOld) winWordsText.text = allWords;
+					else if (loadWordsNew) winWordsText.text = Players[gameWinner].GetComponent<PlayerScript>().getWordsFromArray();
 					else winWordsText.text = Players[gameWinner].GetComponent<PlayerScript>().getAllWords();
 
 					if (timeChallenge) {
@@ -856,13 +857,85 @@ public class MasterScript : MonoBehaviour
 
 	}
 	
+	/// <summary>
+	/// Bytes 0-19 hold both rings by seat, 20 the centre, 21 the swap the opponent will see played
+	/// back (10 for none), 22 whether the turn is still under way. A won match then carries the
+	/// winner's words where loadWinWords reads them; otherwise bytes 46 on hold the bag.
+	/// </summary>
 	public virtual byte[] generateMatchData(bool isTurn)
 	{
-		return null;
-
+		byte[] data = new byte[MDataLength];
+		PlayerScript local = Players[0].GetComponent<PlayerScript>();
+		int seat = TBScript.localSeat();
+		for (int i = 0; i < 10; i++) {
+			data[seat * 10 + i] = local.GetOrb(i);
+			data[(1 - seat) * 10 + i] = Players[1].GetComponent<PlayerScript>().GetOrb(i);
+		}
+		data[20] = local.GetCenter();
+		data[21] = 10;
+		data[22] = (byte)(isTurn ? 1 : 0);
+		if (local.isCircleComplete()) {
+			for (int i = 0; i < 10; i++) data[i + 26] = (byte)(local.wordLengths[i] + 128);
+			data[45] = 1;
+			for (int i = 0; i < 20; i++) {
+				data[2 * i + 50] = local.wordArray[i, 0];
+				data[2 * i + 51] = local.wordArray[i, 1];
+			}
+		} else {
+			if (local.madeMove) data[21] = (byte)local.prevSwitch;
+			for (int i = 0; i < poolPicked.Length; i++) data[i + 46] = (byte)(poolPicked[i] ? 1 : 0);
+		}
+		return data;
 	}
 	
+	/// <summary>
+	/// The local player's ring goes to Players[0] whichever seat it holds. A swap the opponent
+	/// made is taken back, so makeMove can play it again.
+	/// </summary>
 	public virtual void loadBalls() {
+		int seat = TBScript.localSeat();
+		lastReceivedMove = (localMData[22] == 0) ? localMData[21] : 10;
+		for (int i = 0; i < 10; i++) {
+			Players[0].GetComponent<PlayerScript>().slots[i].GetComponent<SlotScript>().SetBall(localMData[seat * 10 + i]);
+			Players[1].GetComponent<PlayerScript>().slots[i].GetComponent<SlotScript>().SetBall(localMData[(1 - seat) * 10 + i]);
+		}
+		Players[0].GetComponent<PlayerScript>().SetCenter(localMData[20]);
+		if (lastReceivedMove < 10) {
+			Players[0].GetComponent<PlayerScript>().SetCenter(localMData[(1 - seat) * 10 + lastReceivedMove]);
+			Players[1].GetComponent<PlayerScript>().slots[lastReceivedMove].GetComponent<SlotScript>().SetBall(localMData[20]);
+		}
+	}
+
+	/// <summary>
+	/// Fills an online board from the match. A new match keeps the dealt board; a received turn
+	/// loads the bag and both rings and shows the opponent's turn as in a local game, its swap
+	/// played back, before the turn comes here; an ended match shows how the opponent won.
+	/// </summary>
+	public virtual void OnLoadGame()
+	{
+		if (!TBScript) return;
+		TBScript.loadMatch(Manager.newGame);
+		if (TBScript.currentMatch.data == null) return;
+		localMData = TBScript.currentMatch.data;
+		loadBalls();
+		if (TBScript.currentMatch.ended) {
+			playersTurn = 1;
+			loadWinWords(localMData);
+			userWon = false;
+			onlineWin();
+			return;
+		}
+		loadPool();
+		ballsLeft = Array.FindAll(poolPicked, picked => !picked).Length;
+		nextTurn();
+		if (lastReceivedMove < 10) Players[1].GetComponent<PlayerScript>().makeMove();
+		Invoke("finishReceivedMove", 2f);
+	}
+
+	public virtual void finishReceivedMove()
+	{
+		Players[1].GetComponent<PlayerScript>().switching = false;
+		nextTurn();
 	}
 
 	public virtual void loadWinWords (byte[] winData) {
@@ -895,9 +968,9 @@ public class MasterScript : MonoBehaviour
 
 			if (winData[45] == 1) loadWordsNew = true;
 
-			// A sum of zero counts as counter-clockwise. Mathf.Sign(0) returns 1, so selLength
-			// becomes 1 and SelDir becomes -1 in that case.
-			pScript.selClockwise = (numSteps > 0);
+			// A negative sum is clockwise, as everywhere else, and zero counts as counter-clockwise.
+			// Mathf.Sign(0) returns 1, so selLength becomes 1 and SelDir becomes -1 in that case.
+			pScript.selClockwise = (numSteps < 0);
 
 			pScript.selLength = (int)Mathf.Sign(numSteps) * 1;
 			pScript.SelDir = (int)(-1 * Mathf.Sign(numSteps)); //Reverse dir, reverse sign. If positive, go in reverse order
@@ -921,6 +994,9 @@ public class MasterScript : MonoBehaviour
 	
 	public virtual void endMatch() //Make sure this is not called prematurely in such a way that it causes online move acceptance to be one out of date.
 	{
+		if (TBScript) {
+			TBScript.endMatch();
+		}
 	}
 
 	/// <summary>

@@ -13,15 +13,38 @@ public class TurnBasedMaster : MonoBehaviour
 		return (MasterScript) GameObject.Find("MasterScript").GetComponent(typeof(MasterScript));
 	}
 
-	// Sends the turn to the opponent.
+	// A new game starts a match (or takes an open seat); otherwise the match whose turn it is,
+	// and a new one when none is.
+	public void loadMatch (bool newGame) {
+		currentMatch = (newGame ? null : TurnBasedMatches.LoadMyTurn()) ?? TurnBasedMatches.NewMatch();
+	}
+
+	// The local player's seat in the match: 0 for the one who started it, 1 for the other.
+	public int localSeat () {
+		return System.Array.IndexOf(currentMatch.players, TurnBasedMatches.localPlayer);
+	}
+
+	// Sends the turn to the opponent, then waits for it to come back.
 	public void takeTurn () {
-		if (currentMatch == null) currentMatch = TurnBasedMatches.Create();
 		TurnBasedMatches.TakeTurn(currentMatch, findMaster().generateMatchData(false));
+		InvokeRepeating("checkForTurn", 1, 1);
 	}
 
 	// Saves the board mid-turn, so a spin stands even if the turn is left unfinished.
 	public void saveTurn () {
-		if (currentMatch == null) currentMatch = TurnBasedMatches.Create();
 		TurnBasedMatches.SaveTurn(currentMatch, findMaster().generateMatchData(true));
+	}
+
+	public void endMatch () {
+		TurnBasedMatches.Finish(currentMatch, findMaster().generateMatchData(false));
+	}
+
+	// Once the other player has played, the match opens again at this player's turn.
+	public void checkForTurn () {
+		TurnBasedMatch match = TurnBasedMatches.Load(currentMatch.matchId);
+		if (match.players[match.currentTurn] == TurnBasedMatches.localPlayer) {
+			CancelInvoke("checkForTurn");
+			Application.LoadLevel(3);
+		}
 	}
 }

@@ -13,6 +13,7 @@ public class TurnBasedMatch
 	public string[] players { get; set; } = new string[2];
 	public int currentTurn { get; set; }
 	public bool ended { get; set; }
+	public bool closed { get; set; }
 	public byte[] data { get; set; }
 }
 
@@ -28,32 +29,38 @@ public static class TurnBasedMatches
 		Console.WriteLine($"[matches] {match.matchId}: turn of {match.players[match.currentTurn] ?? "an opponent"}{(match.ended ? ", ended" : "")}");
 	}
 
-	public static TurnBasedMatch Create()
+	static TurnBasedMatch Read(string file) => JsonSerializer.Deserialize<TurnBasedMatch>(File.ReadAllText(file));
+
+	static TurnBasedMatch[] All() =>
+		Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*.json").OrderBy(f => f).Select(Read).ToArray() : new TurnBasedMatch[0];
+
+	// A new game takes the open seat of a match that waits for an opponent, or starts a match.
+	public static TurnBasedMatch NewMatch()
 	{
-		TurnBasedMatch match = new TurnBasedMatch { matchId = DateTime.UtcNow.Ticks.ToString() };
-		match.players[0] = localPlayer;
+		TurnBasedMatch match = All().FirstOrDefault(m => !m.ended && m.players[1] == null && m.currentTurn == 1 && m.players[0] != localPlayer);
+		if (match == null)
+		{
+			match = new TurnBasedMatch { matchId = DateTime.UtcNow.Ticks.ToString() };
+			match.players[0] = localPlayer;
+		}
+		else match.players[1] = localPlayer;
 		Save(match);
 		return match;
 	}
 
-	// The first match whose turn is the local player's; an open seat goes to the first other
-	// player that asks.
+	public static TurnBasedMatch Load(string matchId) => All().FirstOrDefault(m => m.matchId == matchId);
+
+	// The first match whose turn is the local player's. An ended match is handed over once, so
+	// the other player sees how it ended, and is closed.
 	public static TurnBasedMatch LoadMyTurn()
 	{
-		if (!Directory.Exists(Folder)) return null;
-		foreach (string file in Directory.GetFiles(Folder, "*.json").OrderBy(f => f))
+		TurnBasedMatch match = All().FirstOrDefault(m => !m.closed && m.players[m.currentTurn] == localPlayer);
+		if (match != null && match.ended)
 		{
-			TurnBasedMatch match = JsonSerializer.Deserialize<TurnBasedMatch>(File.ReadAllText(file));
-			string seat = match.players[match.currentTurn];
-			if (seat == localPlayer) return match;
-			if (seat == null && !match.players.Contains(localPlayer))
-			{
-				match.players[match.currentTurn] = localPlayer;
-				Save(match);
-				return match;
-			}
+			match.closed = true;
+			Save(match);
 		}
-		return null;
+		return match;
 	}
 
 	public static void SaveTurn(TurnBasedMatch match, byte[] data)
