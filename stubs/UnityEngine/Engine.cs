@@ -158,7 +158,13 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject o, bool active)
 		{
-			if (active) { Wake(o); foreach (MonoBehaviour mb in Behaviours(o)) if (mb.awoken && mb.enabled) Call(mb, "OnEnable"); }
+			if (active)
+			{
+				// Those woken now get OnEnable from Wake; those woken before get it here.
+				MonoBehaviour[] before = Behaviours(o).Where(mb => mb.awoken && mb.enabled).ToArray();
+				Wake(o);
+				foreach (MonoBehaviour mb in before) Call(mb, "OnEnable");
+			}
 			else foreach (MonoBehaviour mb in Behaviours(o)) { if (mb.awoken && mb.enabled) Call(mb, "OnDisable"); mb.routines.Clear(); }
 		}
 
