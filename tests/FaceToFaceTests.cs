@@ -92,8 +92,7 @@ public class FaceToFaceTests
 	public void AFullyLitRingWinsAndShowsTheWinScene()
 	{
 		Session game = Play.FaceToFace();
-		Play.SetRing(0, "THECATSATE");
-		game.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9", "wait 0.2");
+		game.LightTheRing("wait 0.2");
 		Assert.Contains("sky: flare", game.Run("show"));
 		string won = game.Run("wait 3", "show");
 		Assert.Contains("sky: sunrise", won);

@@ -65,8 +65,7 @@ public class OnlineTests
 		NewGame("ann", data).Run("tap P0.key", "wait 1", "tap P0.key", "wait 1");
 		string matchId = MatchId;
 		Session bob = NewGame("bob", data);
-		Play.SetRing(0, "THECATSATE");
-		bob.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9", "wait 3");
+		bob.LightTheRing("wait 3");
 		Assert.Contains("sky: aurora", bob.Run("show"));
 
 		string lost = Return("ann", data, matchId).Run("wait 2", "show");

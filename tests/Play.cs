@@ -46,6 +46,15 @@ static class Play
 			Player(player).slots[i].GetComponent<SlotScript>().SetBall(letters[i] - 'A');
 	}
 
+	// Deals player 0 a ring its four words (THE, CAT, SAT, ATE) light fully, swipes them, then
+	// runs the commands given.
+	public static string LightTheRing(this Session game, params string[] then)
+	{
+		SetRing(0, "THECATSATE");
+		game.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9");
+		return game.Run(then);
+	}
+
 	public static string Run(this Session session, params string[] commands)
 	{
 		string output = "";

@@ -21,8 +21,7 @@ public class PointsTests
 	public void AFullRingBelowTheGoalDoesNotWinAndASwapClearsTheScore()
 	{
 		Session game = Play.FaceToFace("Level Three");
-		Play.SetRing(0, "THECATSATE");
-		string full = game.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9", "wait 3", "show");
+		string full = game.LightTheRing("wait 3", "show");
 		Assert.Contains("T* H* E* C* A* T* S* A* T* E*", full);
 		Assert.Contains("Points: 120", full);
 		Assert.Contains("Goal: 600", full);

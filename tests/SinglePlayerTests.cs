@@ -5,11 +5,6 @@ using Xunit;
 
 public class SinglePlayerTests
 {
-	static void LightTheRing(Session game)
-	{
-		Play.SetRing(0, "THECATSATE");
-		game.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9", "wait 1");
-	}
 
 	[Fact]
 	public void EachKeyPressTakesATurnAndTryAgainAfterTheLastLoses()
@@ -61,7 +56,7 @@ public class SinglePlayerTests
 	{
 		string data = Path.Combine(Path.GetTempPath(), "word-ring-tests", System.Guid.NewGuid().ToString("N"));
 		Session game = Play.Single("Classic", data);
-		LightTheRing(game);
+		game.LightTheRing("wait 1");
 		Assert.Contains("Done", game.Run("show"));
 		string won = game.Run("tap Done", "wait 3", "show");
 		Assert.Contains("sky: aurora", won);
@@ -83,7 +78,7 @@ public class SinglePlayerTests
 	public void SharingHandsThePostAndTheWordsOn()
 	{
 		Session game = Play.Single();
-		LightTheRing(game);
+		game.LightTheRing("wait 1");
 		game.Run("tap Facebook", "wait 0.1");
 		Assert.EndsWith(" My words: THE CAT SAT ATE.", Play.Master.Share.GetComponent<Poster>().lastPost);
 		game.Run("tap Share Words");

@@ -13,18 +13,13 @@ public class TimedTests
 		return game;
 	}
 
-	static void LightTheRing(Session game)
-	{
-		Play.SetRing(0, "THECATSATE");
-		game.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9");
-	}
 
 	[Fact]
 	public void AFullRingWhenTheClockRunsOutDealsTheNextLevel()
 	{
 		Session game = Timed();
 		Assert.Contains("LevelNum: 1", game.Run("show"));
-		LightTheRing(game);
+		game.LightTheRing();
 		game.Run("wait 58");
 		string next = game.Run("show");
 		Assert.Contains("LevelNum: 2", next);
@@ -52,11 +47,11 @@ public class TimedTests
 	public void DoneDealsTheNextRingAtOnceAndThePendingRoundNoLongerFires()
 	{
 		Session game = Timed();
-		LightTheRing(game);
+		game.LightTheRing();
 		Assert.Contains("LevelNum: 2", game.Run("tap Done", "show"));
 		// The level-two ring is lit too; level one's round, had it still been pending, would end
 		// the game just after level two's round deals level three.
-		LightTheRing(game);
+		game.LightTheRing();
 		game.Run("wait 58");
 		Assert.Equal(3, Fill.level);
 		Assert.False(Play.Master.gameWon);

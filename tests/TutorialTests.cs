@@ -77,8 +77,7 @@ public class TutorialTests
 		Session game = FaceToFaceTutorial();
 		game.Run("tap TutAgain", "wait 0.1");
 		Assert.Equal(5, Application.loadedLevel);
-		Play.SetRing(0, "THECATSATE");
-		game.Run("swipe P0.s0 P0.s1 P0.s2", "swipe P0.s3 P0.s4 P0.s5", "swipe P0.s6 P0.s7 P0.s8", "swipe P0.s7 P0.s8 P0.s9", "wait 3");
+		game.LightTheRing("wait 3");
 		Assert.Equal("Slides", Application.loadedLevelName);
 		Play.Start(5).Run("tap TutPrev", "wait 0.1");
 		Assert.Equal(4, Application.loadedLevel);
