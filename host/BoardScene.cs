@@ -86,7 +86,7 @@ static class BoardScene
 		centreBall.GetComponent<BallScript>().currentSlot = m.centralSlot;
 
 		m.Timer = Obj("Timer");
-		m.Timer.Add<TimerScript>().timerEnabled = board == Board.FaceToFace;
+		m.Timer.Add<TimerScript>();
 		m.Timer.Clips(false, ("ProtoTimer", 60), ("ProtoTimerBack", 60));
 
 		m.UndoObj = Obj("Undo", -3.8f, players == 1 ? -5.5f : -7.8f);

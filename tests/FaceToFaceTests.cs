@@ -51,13 +51,12 @@ public class FaceToFaceTests
 		int ballsLeft = m.ballsLeft;
 		game.Run("tap P0.key", "wait 1");
 		Assert.Equal(ballsLeft - 1, m.ballsLeft);
-		Assert.Contains("(turn; key ends it)", game.Run("show"));
-		bool timerDirection = m.Timer.GetComponent<TimerScript>().Tdirection;
+		// Only the key passes the turn: no timer runs it out.
+		Assert.Contains("ring P0 (turn; key ends it)", game.Run("wait 205", "show"));
 		game.Run("tap P0.key", "wait 0.5");
 		Assert.Equal((1, 1), (m.playersTurn, m.User));
 		Assert.True(Play.Player(1).slotsEnabled);
 		Assert.False(Play.Player(0).slotsEnabled);
-		Assert.NotEqual(timerDirection, m.Timer.GetComponent<TimerScript>().Tdirection);
 		Assert.Contains("ring P1 (turn; key spins)", game.Run("show"));
 	}
 
