@@ -252,7 +252,7 @@ public class MasterScript : MonoBehaviour
 			dontFlipScreen = false;
 
 			if(!singlePlayer)
-				this.setPlayLevel(this.Manager.pointsLevel);
+				this.setPlayLevel(tutorial ? 0 : this.Manager.pointsLevel);
 		}
 
 		// Delayed so both players have dealt their balls before checking for banned words.

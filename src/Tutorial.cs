@@ -4,6 +4,7 @@ public class Tutorial : MonoBehaviour
 {
 public Texture[] slides = new Texture[14];
 public int currentSlide;
+bool leaving;
 public void Start () {
 
 }
@@ -13,11 +14,12 @@ public void Update () {
 }
 
 /// <summary>
-/// Advancing stops on the last slide; leaving the tutorial happens on touch release so the last
-/// slide is seen first.
+/// Advancing stops on the last slide; leaving the tutorial happens on the release of a touch that
+/// began on the last slide, so the last slide is seen first.
 /// </summary>
 public void OnTouchDown()
 {
+	leaving = currentSlide+1 >= slides.Length;
 	if(currentSlide+1 < slides.Length)
 	{
 		currentSlide++;
@@ -27,8 +29,8 @@ public void OnTouchDown()
 
 public void OnTouchUp()
 {
-	// Loads build index 1 once the current slide is the last one.
-	if(currentSlide+1 >= slides.Length)
+	// Loads build index 1 when the touch began on the last slide.
+	if(leaving)
 	{
 		Application.LoadLevel(1);
 	}

@@ -27,6 +27,16 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void AfterAPointsGameTheTutorialPlaysWithoutPoints()
+	{
+		Session game = Play.FaceToFace("Level Two");
+		game.Run("key escape", "wait 2", "tap Tutorial", "wait 0.5", "tap Face to Face Tutorial", "wait 2.5");
+		Assert.False(Play.Master.pointsMode);
+		Assert.Contains("R* A* T*", game.Run("swipe P0.s0 P0.s1 P0.s2", "wait 1", "show"));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
 	public void WordsThenTheReverseWordRevealTheCentreAndTheHandHintStopsOnAWord()
 	{
 		Session game = FaceToFaceTutorial();
@@ -91,9 +101,8 @@ public class TutorialTests
 		Assert.DoesNotContain("SlideBack", game.Run("show"));
 		Assert.Contains("Slides shows: Slide 3", game.Run("tap Slides", "tap Slides", "show"));
 		Assert.Contains("Slides shows: Slide 2", game.Run("tap SlideBack", "show"));
-		game.Run("tap Slides", "tap Slides", "tap Slides");
-		Assert.Equal(9, Application.loadedLevel);
-		game.Run("tap Slides");
+		Assert.StartsWith("scene 9 Slides\nSlides shows: Slide 6", game.Run("tap Slides", "tap Slides", "tap Slides", "tap Slides", "wait 0.1", "show"));
+		game.Run("tap Slides", "wait 0.1");
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
