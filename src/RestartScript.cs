@@ -44,6 +44,9 @@ public class RestartScript : UnityEngine.MonoBehaviour
     {
         if (this.TBScript)
         {
+            this.MScript.Manager.newGame = true;
+            this.MScript.Manager.disableNewGameDelay();
+            this.MScript.fadeToOnline();
         }
     }
 

@@ -13,10 +13,10 @@ public class TurnBasedMaster : MonoBehaviour
 		return (MasterScript) GameObject.Find("MasterScript").GetComponent(typeof(MasterScript));
 	}
 
-	// A new game starts a match (or takes an open seat); otherwise the match whose turn it is,
-	// and a new one when none is.
+	// The match whose turn is this player's: for a new game the first one, for a turn that came
+	// back the current one. With none, a new game takes an open seat or starts a match.
 	public void loadMatch (bool newGame) {
-		currentMatch = (newGame ? null : TurnBasedMatches.LoadMyTurn()) ?? TurnBasedMatches.NewMatch();
+		currentMatch = TurnBasedMatches.LoadMyTurn(newGame ? null : currentMatch.matchId) ?? TurnBasedMatches.NewMatch();
 	}
 
 	// The local player's seat in the match: 0 for the one who started it, 1 for the other.
@@ -44,6 +44,7 @@ public class TurnBasedMaster : MonoBehaviour
 		TurnBasedMatch match = TurnBasedMatches.Load(currentMatch.matchId);
 		if (match.players[match.currentTurn] == TurnBasedMatches.localPlayer) {
 			CancelInvoke("checkForTurn");
+			GetComponent<GameManager>().newGame = false;
 			Application.LoadLevel(3);
 		}
 	}

@@ -50,11 +50,11 @@ public static class TurnBasedMatches
 
 	public static TurnBasedMatch Load(string matchId) => All().FirstOrDefault(m => m.matchId == matchId);
 
-	// The first match whose turn is the local player's. An ended match is handed over once, so
-	// the other player sees how it ended, and is closed.
-	public static TurnBasedMatch LoadMyTurn()
+	// A match whose turn is the local player's: the one asked for, else the first. An ended match
+	// is handed over once, so the other player sees how it ended, and is closed.
+	public static TurnBasedMatch LoadMyTurn(string matchId = null)
 	{
-		TurnBasedMatch match = All().FirstOrDefault(m => !m.closed && m.players[m.currentTurn] == localPlayer);
+		TurnBasedMatch match = All().OrderBy(m => m.matchId != matchId).FirstOrDefault(m => !m.closed && m.players[m.currentTurn] == localPlayer);
 		if (match != null && match.ended)
 		{
 			match.closed = true;

@@ -18,11 +18,13 @@ public class OnlineTests
 		return game;
 	}
 
-	// The program that waited for its turn: the match opens again when the turn comes back.
+	// The program that waited for its turn: the match opens again when the turn comes back, here
+	// within 7 s of choosing the level, while the Manager's newGame is still set.
 	static Session Return(string player, string data, string matchId)
 	{
 		TurnBasedMatches.localPlayer = player;
 		Session game = Play.Start(0, 1, data);
+		GameObject.Find("Manager").GetComponent<GameManager>().newGame = true;
 		TurnBasedMaster master = GameObject.Find("Manager").GetComponent<TurnBasedMaster>();
 		master.currentMatch = TurnBasedMatches.Load(matchId);
 		master.checkForTurn();
@@ -53,9 +55,23 @@ public class OnlineTests
 		Assert.Equal(0, TurnBasedMatches.Load(match.matchId).currentTurn);
 
 		Return("ann", data, match.matchId);
+		Assert.Equal(match.matchId, MatchId);
 		Assert.Equal((annRing, bobRing), (Ring(0), Ring(1)));
 		Assert.Equal(0, Play.Master.playersTurn);
 		Assert.False(Play.Master.forceLock);
+	}
+
+	[Fact]
+	public void ANewRunOpensTheMatchWaitingAtItsTurn()
+	{
+		string data = NewData();
+		NewGame("ann", data).Run("tap P0.key", "wait 1", "tap P0.key", "wait 1");
+		string matchId = MatchId, annRing = Ring(0);
+		NewGame("bob", data).Run("tap P0.key", "wait 1", "swipe P0.centre P0.s0", "wait 1", "tap P0.key", "wait 1");
+		string bobRing = Ring(0);
+		NewGame("ann", data);
+		Assert.Equal(matchId, MatchId);
+		Assert.Equal((annRing, bobRing), (Ring(0), Ring(1)));
 	}
 
 	[Fact]
@@ -68,12 +84,16 @@ public class OnlineTests
 		bob.LightTheRing("wait 3");
 		Assert.Contains("sky: aurora", bob.Run("show"));
 
-		string lost = Return("ann", data, matchId).Run("wait 2", "show");
+		Session ann = Return("ann", data, matchId);
+		string lost = ann.Run("wait 2", "show");
 		Assert.Contains("ring P1: T* H* E* C* A* T* S* A* T* E*", lost);
 		Assert.Contains("sky: storm", lost);
 		Assert.Contains("WinWords: THE CAT SAT ATE", lost);
 		Assert.Contains("Peek", lost);
 		Assert.Null(TurnBasedMatches.LoadMyTurn());
+		ann.Run("tap OnlineNewGame", "wait 2");
+		Assert.NotEqual(matchId, MatchId);
+		Assert.Equal(3, Application.loadedLevel);
 	}
 
 	[Fact]
