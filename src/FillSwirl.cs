@@ -38,7 +38,7 @@ public class FillSwirl : MonoBehaviour
     public string generatedSwirl;
     public bool alwaysGenerate;
 
-    public Color[] colors = new Color[40];
+    public Color[] colors = new Color[44];
     public Color[] timerColors = new Color[25];
     public AuroraColorShift colorShift;
 

@@ -109,7 +109,7 @@ public partial class GenericButton : MonoBehaviour
 		{
 			if( messageSelf )
 				SendMessage(functionToCall, SendMessageOptions.DontRequireReceiver);
-			else
+			else if( transform.parent )
 				transform.parent.gameObject.SendMessage(functionToCall, SendMessageOptions.DontRequireReceiver);
 			activated = false;
 		}

@@ -61,8 +61,7 @@ public class GenericResizeScript : MonoBehaviour
         Vector3 worldPos;
         if (!anchorToDevice)
         {
-            // Anchored height is a fraction of the screen height plus a pixel offset. The computed
-            // point is not applied to the transform.
+            // Anchored height is a fraction of the screen height plus a pixel offset.
             worldPos = cam.ScreenToWorldPoint(new Vector3(screenPos.x, Screen.height * anchorHeight + Offset, screenPos.z));
         }
         else
@@ -71,5 +70,6 @@ public class GenericResizeScript : MonoBehaviour
             // 1 maps to the top edge.
             worldPos = cam.ScreenToWorldPoint(new Vector3(screenPos.x, Mathf.Lerp(Screen.height * 0.5f + Screen.width * 0.5f, (float)Screen.height, anchorHeight) + Offset, screenPos.z));
         }
+        transform.position = worldPos;
     }
 }

@@ -17,7 +17,7 @@ public class KeyScript : MonoBehaviour {
 	
 	public int keyRotTarget;
 	public int pKeyRotTarget;
-	public int keyRot;
+	public float keyRot;
 	public float pTime = 0;
 	public float pTwist = 0;
 
@@ -50,8 +50,7 @@ public class KeyScript : MonoBehaviour {
 			keyRotTarget = 180;
 		}
 		
-		// Casting to int truncates each step, so the angle moves in whole degrees.
-		keyRot = (int) Mathf.SmoothDampAngle((float) keyRot, (float) keyRotTarget, ref keyRotVelocity, 0.2f);
+		keyRot = Mathf.SmoothDampAngle(keyRot, (float) keyRotTarget, ref keyRotVelocity, 0.2f);
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, keyRot);
 		
 		// Plays a twist sound on each target change, except the very first one and after the game

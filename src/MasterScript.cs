@@ -786,9 +786,9 @@ public class MasterScript : MonoBehaviour
 	public virtual float iOSVersion() {
 		float temp = -1.0f;
 		string system = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty);
-		// Only the first character of the version string is parsed, so a two-digit major version
-		// such as 10 reads as 1. If parsing fails, TryParse leaves 0, not -1.
-		float.TryParse(system.Substring (0, 1), out temp);
+		// The major version is parsed, up to the first dot. If parsing fails, TryParse leaves 0,
+		// not -1.
+		float.TryParse(system.Split('.')[0], out temp);
 		return temp; //Always will naturally be first element
 	}
 
@@ -1007,11 +1007,10 @@ public class MasterScript : MonoBehaviour
 		int temp=0;
 		
 		for (int i=0; i<Mathf.Abs (steps); i++) {
-			// Mathf.Repeat wraps by mScale.Length-1 (6), so only the first six entries are ever
-			// used and the last 1 is never reached. Example: steps=3 gives 2+2+1=5; steps=-3 wraps
-			// -1 to 5 and -2 to 4, giving -(2+2+2)=-6, so negative totals are not the mirror of
-			// positive ones.
-			int tone = (int)Mathf.Repeat(i*Mathf.Sign(steps), mScale.Length-1);
+			// Mathf.Repeat wraps by mScale.Length (7), so seven steps sum to an octave (12).
+			// Example: steps=3 gives 2+2+1=5; steps=-3 wraps -1 to 6 and -2 to 5, giving
+			// -(2+1+2)=-5.
+			int tone = (int)Mathf.Repeat(i*Mathf.Sign(steps), mScale.Length);
 			temp+=mScale[tone]*(int)Mathf.Sign(steps);
 		} 
 		

@@ -23,6 +23,8 @@ public float moveBlueSpeed;
 public float moveGoldSpeed;
 public float alphaBlueSpeed;
 public float alphaGoldSpeed;
+public float alphaBlueParticleSpeed;
+public float alphaGoldParticleSpeed;
 public int totalTurns;
 public void Start() {
 	Master = GameObject.Find("MasterScript");
@@ -93,9 +95,7 @@ public void Update ()
 	turnParticle = Blue.transform.GetChild(0).gameObject;
 	
 	Color particleColor = turnParticle.GetComponent<Renderer>().material.color;
-	// The particle shares alphaBlueSpeed with the marker body, so the two SmoothDamp calls feed
-	// one velocity each frame.
-	particleColor.a = Mathf.SmoothDamp(particleColor.a, alpha, ref alphaBlueSpeed, 0.25f);
+	particleColor.a = Mathf.SmoothDamp(particleColor.a, alpha, ref alphaBlueParticleSpeed, 0.25f);
 	turnParticle.GetComponent<Renderer>().material.color = particleColor;
 	
 	
@@ -127,7 +127,7 @@ public void Update ()
 	turnParticleG = Gold.transform.GetChild(0).gameObject;
 	
 	Color particleColorG = turnParticleG.GetComponent<Renderer>().material.color;
-	particleColorG.a = Mathf.SmoothDamp(particleColorG.a, alphaG, ref alphaGoldSpeed, 0.25f);
+	particleColorG.a = Mathf.SmoothDamp(particleColorG.a, alphaG, ref alphaGoldParticleSpeed, 0.25f);
 	turnParticleG.GetComponent<Renderer>().material.color = particleColorG;
 
 }

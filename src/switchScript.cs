@@ -29,9 +29,10 @@ public class switchScript : MonoBehaviour
 	
 		// Eases c2 toward c2Targ over about 0.25 seconds on the local X axis.
 		c2Rot = Mathf.SmoothDampAngle(c2Rot, c2Targ, ref rotVelocity, 0.25f);
+		// Outside a switch the angle and its speed snap back to 0 each frame, ready for the next
+		// flip.
+		if(!PScript.switching)	c2Rot = rotVelocity = 0;
 		c2.transform.localEulerAngles = new Vector3(c2Rot, 0, 0);
-		// Outside a switch the angle snaps back to 0 each frame, ready for the next flip.
-		if(!PScript.switching)	c2Rot = 0;
 		
 		pSwitching = PScript.switching;
 	}

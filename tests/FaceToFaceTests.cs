@@ -41,6 +41,8 @@ public class FaceToFaceTests
 		Assert.Contains("popup: You've made your swap already.", game.Run("tap P0.centre", "wait 0.5", "show"));
 		game.Run("wait 0.5", "tap Undo", "wait 1");
 		Assert.Contains("ring P0 (turn; key spins): T  H  E  C  A  T  S  A  T  E  centre Q", game.Run("show"));
+		// Once the undo's swap is over, the switch arm rests flat.
+		Assert.Equal(0, Play.Player(0).c2.transform.localEulerAngles.x);
 	}
 
 	[Fact]
