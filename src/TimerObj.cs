@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Audio;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class TimerObj : MonoBehaviour

@@ -1,14 +1,5 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
-using System.Runtime.CompilerServices;
-using UnityEngine.Analytics;
-using UnityEngine.Assertions;
-using UnityEngine.Scripting;
-using UnityEngine.Rendering;
-using Boo.Lang;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 [Serializable]
 public class musicPitchBend : MonoBehaviour

@@ -272,11 +272,3 @@ namespace UnityEngine.UI
 		public float fillAmount;
 	}
 }
-
-// The scripts import these namespaces; each needs a type to exist.
-namespace UnityEngine.Audio { public class AudioMixer : Object { } }
-namespace UnityEngine.SceneManagement { public static class SceneManager { } }
-namespace UnityEngine.Analytics { public static class Analytics { } }
-namespace UnityEngine.Assertions { public static class Assert { } }
-namespace UnityEngine.Scripting { public class PreserveAttribute : Attribute { } }
-namespace UnityEngine.Rendering { public enum ShadowCastingMode { Off, On } }
