@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Local high-score list saved with Easy Save 2. Each entry is "score_word_word_…" in one string.
@@ -43,21 +42,20 @@ public class MyHighScores : UnityEngine.MonoBehaviour
     {
         if (ES2.Exists("game.txt?tag=matchList"))
             this.gameList = ES2.LoadList<string>("game.txt?tag=matchList");
-        string text = null;
-        text = myScore.ToString();
+        string text = myScore.ToString();
         // Walks a 10 by 20 grid of words and skips empty cells; e.g. 42 with "cat","dog" gives
         // "42_cat_dog".
-        int num = 0;
-        while (num < 10)
+        int i = 0;
+        while (i < 10)
         {
-            int num2 = 0;
-            while (num2 < 20)
+            int j = 0;
+            while (j < 20)
             {
-                if (!string.IsNullOrEmpty(allWords[num, num2]))
-                    text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition("_", allWords[num, num2]));
-                num2++;
+                if (!string.IsNullOrEmpty(allWords[i, j]))
+                    text = text + "_" + allWords[i, j];
+                j++;
             }
-            num++;
+            i++;
         }
         this.gameList.Add(text);
         // Sorted ascending by score; displayScores reverses it to show the highest first.
@@ -71,20 +69,20 @@ public class MyHighScores : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual int compareByScore(string string1, string string2)
     {
-        int num = int.Parse(string1.Split(new char[]
+        int score1 = int.Parse(string1.Split(new char[]
         {
-            "_"[0]
+            '_'
         })[0]);
-        int num2 = int.Parse(string2.Split(new char[]
+        int score2 = int.Parse(string2.Split(new char[]
         {
-            "_"[0]
+            '_'
         })[0]);
         int result = 0;
-        if (num > num2)
+        if (score1 > score2)
             result = 1;
-        if (num == num2)
+        if (score1 == score2)
             result = 0;
-        if (num < num2)
+        if (score1 < score2)
             result = -1;
         return result;
     }
@@ -92,11 +90,10 @@ public class MyHighScores : UnityEngine.MonoBehaviour
     public virtual void displayScores()
     {
         this.tempText = string.Empty;
-        this.tempText = RuntimeServices.op_Addition(this.tempText, "<size=100>My High Scores</size>\n");
-        List<string> list = new List<string>();
+        this.tempText = this.tempText + "<size=100>My High Scores</size>\n";
         // This is the same list as gameList, not a copy, so Reverse also reverses the stored list
         // in place.
-        list = this.gameList;
+        List<string> list = this.gameList;
         list.Reverse();
         list.ForEach(new Action<string>(this.parseScore));
         ((UnityEngine.TextMesh) this.highScoreText.GetComponent(typeof(UnityEngine.TextMesh))).text = this.tempText;
@@ -109,34 +106,34 @@ public class MyHighScores : UnityEngine.MonoBehaviour
     {
         string[] array = gameWin.Split(new char[]
         {
-            "_"[0]
+            '_'
         });
         // Skips games once the text already has 18 or more lines, so the list stops around the
         // screen height.
-        if (((Array) this.tempText.Split(new char[]
+        if (this.tempText.Split(new char[]
         {
-            "\n"[0]
-        })).Length < 18)
+            '\n'
+        }).Length < 18)
         {
-            this.tempText = RuntimeServices.op_Addition(this.tempText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size=90>", array[0]), "</size> \n "));
+            this.tempText = this.tempText + "<size=90>" + array[0] + "</size> \n ";
             this.lineBreakCount = 0;
-            this.tempText = RuntimeServices.op_Addition(this.tempText, "<size=60>");
-            int num = 1;
-            while (num < array.Length)
+            this.tempText = this.tempText + "<size=60>";
+            int i = 1;
+            while (i < array.Length)
             {
-                this.tempText = RuntimeServices.op_Addition(this.tempText, RuntimeServices.op_Addition(array[num].ToUpper(), " "));
+                this.tempText = this.tempText + array[i].ToUpper() + " ";
                 // Counts letters, not spaces, and breaks the line after it passes 20, so a line
                 // can run past 20 characters.
-                this.lineBreakCount += array[num].Length;
+                this.lineBreakCount += array[i].Length;
                 if (this.lineBreakCount > 20)
                 {
                     this.lineBreakCount = 0;
-                    this.tempText = RuntimeServices.op_Addition(this.tempText, " \n ");
+                    this.tempText = this.tempText + " \n ";
                 }
-                num++;
+                i++;
             }
-            this.tempText = RuntimeServices.op_Addition(this.tempText, "</size>");
-            this.tempText = RuntimeServices.op_Addition(this.tempText, " <size=10> \n \n </size>");
+            this.tempText = this.tempText + "</size>";
+            this.tempText = this.tempText + " <size=10> \n \n </size>";
         }
     }
 }
