@@ -31,10 +31,9 @@ public partial class MainMenuCamParent : MonoBehaviour
 		// it.
 		if( Dust.gameObject.transform.position.x != camPositionsX[positionIndex] )
 		{
-			float position;
-			Vector3 position1 = Dust.gameObject.transform.position;
-			position1.x = position = camPositionsX[positionIndex];
-			Dust.gameObject.transform.position = position1;
+			Vector3 dustPosition = Dust.gameObject.transform.position;
+			dustPosition.x = camPositionsX[positionIndex];
+			Dust.gameObject.transform.position = dustPosition;
 		}
 		// pIndex keeps last frame's index, so the dust burst fires only on the frame the target
 		// position changes.
@@ -44,20 +43,14 @@ public partial class MainMenuCamParent : MonoBehaviour
 			Dust.Play();
 		}
 		
-		float position2 = Mathf.SmoothDamp(transform.position.x, camPositionsX[positionIndex], ref camSpeed, 0.5f);
-		Vector3 position3 = transform.position;
-		float cy;
-		position3.x = cy = position2;
-		Vector3 cz;
-		transform.position = cz = position3;
+		Vector3 position = transform.position;
+		position.x = Mathf.SmoothDamp(transform.position.x, camPositionsX[positionIndex], ref camSpeed, 0.5f);
+		transform.position = position;
 		
 		//change z as camera moves
-		float position4 = Mathf.SmoothDamp(transform.position.z, initZ-Mathf.Abs(camSpeed*0.25f), ref speedZ, zTime);
-		Vector3 position5 = transform.position;
-		float db;
-		position5.z = db = position4;
-		Vector3 dc;
-		transform.position = dc = position5;
+		position = transform.position;
+		position.z = Mathf.SmoothDamp(transform.position.z, initZ-Mathf.Abs(camSpeed*0.25f), ref speedZ, zTime);
+		transform.position = position;
 		
 		pIndex = positionIndex;
 	}
