@@ -186,8 +186,7 @@ public partial class BallScript : MonoBehaviour
 				lightTarget = (MScript.User == 0) ? MScript.playerColors[MScript.playerColors.Length-1] : MScript.playerColors[0];
 				lightTarget.a = centerLAdd - (glowAmount*centerLMult);
 			}
-			Color slotLightColor = new Color();
-			slotLightColor = lightTarget;
+			Color slotLightColor = lightTarget;
 			slotLightColor.a = 1 - glowAmount*3;
 			if( !MScript.gameWon )
 				MScript.backlightTarget = slotLightColor;
@@ -280,17 +279,17 @@ public partial class BallScript : MonoBehaviour
 		}
 		// randNumber picks the n-th unpicked entry, 1-based; with 3 balls left, a 2 selects the
 		// second entry not yet picked.
-		int randNumber = Mathf.RoundToInt(UnityEngine.Random.Range(1, MScript.ballsLeft+1));
-		int tempb = 0;
+		int randNumber = UnityEngine.Random.Range(1, MScript.ballsLeft+1);
+		int unpickedCount = 0;
 		
 		for( var a = 0; a < MScript.poolPicked.Length; a++ )
 		{
 			if( !MScript.poolPicked[a] )
 			{
-				tempb++;
+				unpickedCount++;
 			}
 			
-			if( tempb == randNumber && !MScript.poolPicked[a] )
+			if( unpickedCount == randNumber && !MScript.poolPicked[a] )
 			{
 				letter = MScript.pool[a];
 				GetComponent<Renderer>().material = MScript.letterMats[letter];

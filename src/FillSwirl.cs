@@ -7,7 +7,7 @@ using UnityEngine.UI;
 [Serializable]
 public class FillSwirl : MonoBehaviour
 {
-    private System.Collections.Generic.List<string> wordList;
+    private List<string> wordList;
     public GameObject Master;
     public MasterScript MScript;
     public PlayerScript PScript;
@@ -64,7 +64,7 @@ public class FillSwirl : MonoBehaviour
     public virtual void fillList(string res)
     {
         string[] lines = (Resources.Load(res) as TextAsset).text.Split(new char[] { '\n' });
-        wordList = new System.Collections.Generic.List<string>();
+        wordList = new List<string>();
         foreach (string line in lines)
         {
             wordList.Add(line.Trim());

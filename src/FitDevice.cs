@@ -43,7 +43,7 @@ public partial class FitDevice : MonoBehaviour
 		float verFOV = hFOV * Mathf.Deg2Rad;
 		float verRatio = Mathf.Tan(verFOV * 0.5f)/GetComponent<Camera>().aspect;
 		float newFOV = Mathf.Atan(verRatio)*2;
-		GetComponent<Camera>().fieldOfView = newFOV*57.29578f;
+		GetComponent<Camera>().fieldOfView = newFOV*Mathf.Rad2Deg;
 	}
 
 	public virtual void Main()

@@ -8,7 +8,7 @@ public class GenerateSwirl : MonoBehaviour
     public TextAsset commonWords;
     public string listString;
     public string testField;
-    private System.Collections.Generic.List<string> wordList;
+    private List<string> wordList;
     public int dictionary;
     public int level;
 
@@ -17,7 +17,7 @@ public class GenerateSwirl : MonoBehaviour
         // The res argument is not used; the word list always comes from commonWords. A trailing
         // newline yields an empty last entry.
         string[] lines = commonWords.text.Split(new char[] { '\n' });
-        wordList = new System.Collections.Generic.List<string>();
+        wordList = new List<string>();
         foreach (string line in lines)
         {
             wordList.Add(line.Trim());

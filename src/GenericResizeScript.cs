@@ -59,7 +59,7 @@ public class GenericResizeScript : MonoBehaviour
         {
             // With anchorToDevice, anchorHeight 0 maps to half the height plus half the width, and
             // 1 maps to the top edge.
-            worldPos = cam.ScreenToWorldPoint(new Vector3(screenPos.x, Mathf.Lerp(Screen.height * 0.5f + Screen.width * 0.5f, (float)Screen.height, anchorHeight) + Offset, screenPos.z));
+            worldPos = cam.ScreenToWorldPoint(new Vector3(screenPos.x, Mathf.Lerp(Screen.height * 0.5f + Screen.width * 0.5f, Screen.height, anchorHeight) + Offset, screenPos.z));
         }
         transform.position = worldPos;
     }

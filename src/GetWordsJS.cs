@@ -20,7 +20,7 @@ public class GetWordsJS : MonoBehaviour
 	{
 	string[,] WordArray = MScript.Players[0].GetComponent<PlayerScript>().allWords;
 	// Starts as null, so with no words found the message carries null rather than an empty string.
-	string Ultimate = null;
+	string joinedWords = null;
 			for(int h=0; h<10; h++)
 			{
 			for(int s=0; s<20; s++)
@@ -28,11 +28,11 @@ public class GetWordsJS : MonoBehaviour
 				if(!System.String.IsNullOrEmpty(WordArray[h,s]))
 				{
 				string curWord = WordArray[h,s];
-				Ultimate += " " + curWord.ToUpper();
+				joinedWords += " " + curWord.ToUpper();
 				}
 			}
 			}
-	SendMessage("stringReceived", Ultimate);
+	SendMessage("stringReceived", joinedWords);
 	}
 	
 	public virtual void  Main (){}

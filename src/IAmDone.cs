@@ -14,7 +14,7 @@ public class IAmDone : MonoBehaviour {
 		Master = GameObject.Find("MasterScript");
 		MScript = (MasterScript) Master.GetComponent(typeof(MasterScript));
 		
-		// playNum indexes MasterScript.Players, so it must be within that array.
+		// playerNum indexes MasterScript.Players, so it must be within that array.
 		Player = MScript.Players[playerNum];
 		PScript = (PlayerScript) Player.GetComponent(typeof(PlayerScript));
 	}

@@ -50,7 +50,7 @@ public class KeyScript : MonoBehaviour {
 			keyRotTarget = 180;
 		}
 		
-		keyRot = Mathf.SmoothDampAngle(keyRot, (float) keyRotTarget, ref keyRotVelocity, 0.2f);
+		keyRot = Mathf.SmoothDampAngle(keyRot, keyRotTarget, ref keyRotVelocity, 0.2f);
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, keyRot);
 		
 		// Plays a twist sound on each target change, except the very first one and after the game
@@ -77,8 +77,6 @@ public class KeyScript : MonoBehaviour {
 	}
 	
 	public void OnTouchDown () {
-		bool trueThat = true;
-		
 		if (PScript.playerLock == false) {
 			
 		// Touches within 0.7s of the previous are deferred via nextClick rather than dropped.
@@ -87,7 +85,7 @@ public class KeyScript : MonoBehaviour {
 		if (!MScript.singlePlayer) {
 
 		// SpinDone true means this press ends the turn; false means it spins.
-		if (SpinDone == trueThat) {
+		if (SpinDone == true) {
 			if (MScript.online) {
 			MScript.writeTurnData();
 			MScript.forceLock = true;

@@ -24,7 +24,7 @@ public class LetterSwirler : MonoBehaviour
         for(int i = 0; i < 11; i ++){
             // The step is 2π/10 while eleven letters are made, so letter 10 starts on top of
             // letter 0.
-            Letters[i] = Instantiate(LetterFab, new Vector3(transform.position.x + (Mathf.Sin((6.28318548f/10) * i)) * Radius, transform.position.y + (Mathf.Cos((6.28318548f/10) * i)) * Radius, transform.position.z), this.transform.rotation);
+            Letters[i] = Instantiate(LetterFab, new Vector3(transform.position.x + (Mathf.Sin((Mathf.PI*2/10) * i)) * Radius, transform.position.y + (Mathf.Cos((Mathf.PI*2/10) * i)) * Radius, transform.position.z), this.transform.rotation);
             Letters[i].transform.parent = this.transform;
         }
     }
@@ -38,14 +38,14 @@ public class LetterSwirler : MonoBehaviour
             // Each letter's blend is offset by i*0.3, so the change sweeps along the string. For
             // example, Blend 0.4 gives letter 0 at 0.4, letter 1 at 0.7, and letter 2 onward fully
             // in the row.
-            Letters[i].transform.localPosition = (Vector3.Lerp(new Vector3((Mathf.Sin((6.28318548f/10) * i + circleRotation * 3.1415927f * 2)) * Radius, (Mathf.Cos((6.28318548f/10) * i + circleRotation * 3.1415927f * 2)) * Radius + circleYOffset, Mathf.Clamp(((float)(i) * 0.3f) + floatIn, 0.0f, 4.0f)), new Vector3((float)(i) * LetterSpacing - LetterSpacing*5, 0, Mathf.Clamp(((float)(i)) + floatIn, 0.0f, 4.0f) * -1), Mathf.Clamp((Blend + (float)(i) * 0.3f), 0.0f, 1.0f))) + letterOffset[i];
+            Letters[i].transform.localPosition = (Vector3.Lerp(new Vector3((Mathf.Sin((Mathf.PI*2/10) * i + circleRotation * Mathf.PI * 2)) * Radius, (Mathf.Cos((Mathf.PI*2/10) * i + circleRotation * Mathf.PI * 2)) * Radius + circleYOffset, Mathf.Clamp((i * 0.3f) + floatIn, 0.0f, 4.0f)), new Vector3(i * LetterSpacing - LetterSpacing*5, 0, Mathf.Clamp(i + floatIn, 0.0f, 4.0f) * -1), Mathf.Clamp((Blend + i * 0.3f), 0.0f, 1.0f))) + letterOffset[i];
             Letters[i].transform.localScale = new Vector3(localScale, localScale, localScale);
             // Alpha is capped at 0.6 and also staggered by i*0.3. Only the eleventh letter is
             // scaled further by lastLetterAlpha.
             if(i < 10)
-                Letters[i].GetComponent<Renderer>().material.color = new Color(0,0,0,(Mathf.Clamp(fadeIn - (float)(i) * 0.3f, 0.0f, 0.6f)));
+                Letters[i].GetComponent<Renderer>().material.color = new Color(0,0,0,(Mathf.Clamp(fadeIn - i * 0.3f, 0.0f, 0.6f)));
             else
-                Letters[i].GetComponent<Renderer>().material.color = new Color(0,0,0,(Mathf.Clamp(fadeIn - (float)(i) * 0.3f, 0.0f, 0.6f)) * lastLetterAlpha);
+                Letters[i].GetComponent<Renderer>().material.color = new Color(0,0,0,(Mathf.Clamp(fadeIn - i * 0.3f, 0.0f, 0.6f)) * lastLetterAlpha);
             (Letters[i].GetComponent(typeof(TextMesh)) as TextMesh).text = CircleString[i].ToString();
         }
     }

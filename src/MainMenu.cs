@@ -76,7 +76,6 @@ public class MainMenu : MonoBehaviour
         (music.GetComponent(typeof(Animator)) as Animator).SetBool("Audible", false);
         (fadeInObj.GetComponent(typeof(Animator)) as Animator).SetBool("InOrOut", true);
         if(GameObject.Find("Manager") && targetLevel == 3){
-            GameManager Manager = GameObject.Find("Manager").GetComponent(typeof(GameManager)) as GameManager;
             TransitionMusic.GetComponent<AudioSource>().Play();
         }
         else

@@ -194,12 +194,12 @@ public class MasterScript : MonoBehaviour
 	{
 		// The absolute dot product of gravity with the z axis is close to 1 when the device lies
 		// flat, whichever face is up. It backs up FaceUp, which the OS may not report.
-		float myBool=Mathf.Abs(Vector3.Dot(Input.gyro.gravity, new Vector3(0, 0, 1)));
+		float gravityZ=Mathf.Abs(Vector3.Dot(Input.gyro.gravity, new Vector3(0, 0, 1)));
 
 		// Single player never flips the camera here, so the singlePlayer test inside the nested
 		// branch below can never be true.
 		if (!singlePlayer)
-		if ((Input.deviceOrientation==DeviceOrientation.FaceUp || myBool>0.98f) && !dontFlipScreen)
+		if ((Input.deviceOrientation==DeviceOrientation.FaceUp || gravityZ>0.98f) && !dontFlipScreen)
 		{
 
 			if (playersTurn==0) {
@@ -267,9 +267,9 @@ public class MasterScript : MonoBehaviour
 			}
 		}
 
-		float myBool=Mathf.Abs(Vector3.Dot(Input.gyro.gravity, new Vector3(0, 0, 1)));
+		float gravityZ=Mathf.Abs(Vector3.Dot(Input.gyro.gravity, new Vector3(0, 0, 1)));
 
-		if (turnIcon && Input.deviceOrientation!=DeviceOrientation.FaceUp && myBool<=0.86f)
+		if (turnIcon && Input.deviceOrientation!=DeviceOrientation.FaceUp && gravityZ<=0.86f)
 			turnIcon.Invoke("flashText", 4.2f);
 
 		if (online)
@@ -367,7 +367,7 @@ public class MasterScript : MonoBehaviour
 
 				GotoMainMenuObj.GetComponent<Renderer>().enabled=true;
 				GotoMainMenuObj.GetComponent<Collider>().enabled=true;
-				(textDisplay.GetComponent(typeof(TextMesh)) as TextMesh).GetComponent<textBox>().Visi=true;
+				textDisplay.GetComponent<textBox>().Visi=true;
 
 				//Turn off menu button
 				(menuButton.GetComponent(typeof(menu)) as menu).Visi=false;
@@ -784,12 +784,12 @@ public class MasterScript : MonoBehaviour
 	}
 
 	public virtual float iOSVersion() {
-		float temp = -1.0f;
+		float version = -1.0f;
 		string system = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty);
 		// The major version is parsed, up to the first dot. If parsing fails, TryParse leaves 0,
 		// not -1.
-		float.TryParse(system.Split('.')[0], out temp);
-		return temp; //Always will naturally be first element
+		float.TryParse(system.Split('.')[0], out version);
+		return version; //Always will naturally be first element
 	}
 
 	public virtual void setPlayLevel (int theLevel) {
@@ -972,7 +972,7 @@ public class MasterScript : MonoBehaviour
 			// Mathf.Sign(0) returns 1, so selLength becomes 1 and SelDir becomes -1 in that case.
 			pScript.selClockwise = (numSteps < 0);
 
-			pScript.selLength = (int)Mathf.Sign(numSteps) * 1;
+			pScript.selLength = (int)Mathf.Sign(numSteps);
 			pScript.SelDir = (int)(-1 * Mathf.Sign(numSteps)); //Reverse dir, reverse sign. If positive, go in reverse order
 		}
 	}
@@ -1004,17 +1004,17 @@ public class MasterScript : MonoBehaviour
 	/// sign of steps, and zero steps returns 0.
 	/// </summary>
 	public virtual int useScale(int steps) {
-		int temp=0;
+		int intervalSum=0;
 		
 		for (int i=0; i<Mathf.Abs (steps); i++) {
 			// Mathf.Repeat wraps by mScale.Length (7), so seven steps sum to an octave (12).
 			// Example: steps=3 gives 2+2+1=5; steps=-3 wraps -1 to 6 and -2 to 5, giving
 			// -(2+1+2)=-5.
 			int tone = (int)Mathf.Repeat(i*Mathf.Sign(steps), mScale.Length);
-			temp+=mScale[tone]*(int)Mathf.Sign(steps);
+			intervalSum+=mScale[tone]*(int)Mathf.Sign(steps);
 		} 
 		
-		return temp;
+		return intervalSum;
 	}
 
 

@@ -20,7 +20,7 @@ public class ObjectResize : MonoBehaviour
 
     public virtual void Resize()
     {
-        Vector2 screenSize = new Vector2((float)Screen.width, (float)Screen.height);
+        Vector2 screenSize = new Vector2(Screen.width, Screen.height);
         // Every axis is scaled by height over width. Example: 1920x1080 portrait gives a ratio of
         // about 1.78.
         float ratio = screenSize.y / screenSize.x;

@@ -132,7 +132,7 @@ public class PlayerScript : MonoBehaviour{
 			readWord ();
 			// The selection is correct when its sign matches the session direction. Clockwise
 			// needs a negative selLength, counter-clockwise a zero or positive one.
-			selCorrect = ((selClockwise) != (selLength < 0)) ? false : true;	
+			selCorrect = (selClockwise) == (selLength < 0);	
 			updateSlots ();		
 			
 			Word = preWord;
@@ -153,14 +153,14 @@ public class PlayerScript : MonoBehaviour{
 			
 		// Input stays locked unless this is the local user's turn, the rings are still, the game
 		// is not won and no lock is forced.
-		playerLock = MScript.ringsMoving || !(MScript.User == playerNum) || !(MScript.playersTurn == playerNum) || !(!MScript.gameWon) || !(!MScript.forceLock);
+		playerLock = MScript.ringsMoving || MScript.User != playerNum || MScript.playersTurn != playerNum || MScript.gameWon || MScript.forceLock;
 		// Outside a session the direction follows the sign of the live selection. Zero gives -0,
 		// which casts to 0.
 		if (selSession) SelDir = (selClockwise) ? 1 : -1; else SelDir = (int) -Mathf.Sign(selLength);
 		if (MScript.singlePlayer || (MScript.pointsMode && MScript.User == playerNum) ) {
 			
-			MScript.pointsDisplay.SetActive ( (selSession || !MScript.singlePlayer) ? true : false);
-			if (MScript.pointsMode && !MScript.singlePlayer) MScript.BScript.Visi= (selSession || selecting) ? true : false;
+			MScript.pointsDisplay.SetActive (selSession || !MScript.singlePlayer);
+			if (MScript.pointsMode && !MScript.singlePlayer) MScript.BScript.Visi= selSession || selecting;
 		}
 		
 		if (checkCursesNow) {
@@ -172,14 +172,14 @@ public class PlayerScript : MonoBehaviour{
 	}
 
 	public void resetSlotsSel () {
-		foreach (GameObject slot1 in slots) {
-			slot1.GetComponent<SlotScript>().selectBall(0);
+		foreach (GameObject slot in slots) {
+			slot.GetComponent<SlotScript>().selectBall(0);
 		}
 	}
 
 	public void updateSlots () {
-		foreach (GameObject slot1 in slots) {
-			slot1.GetComponent<SlotScript>().updateBall();
+		foreach (GameObject slot in slots) {
+			slot.GetComponent<SlotScript>().updateBall();
 		}
 	}
 	
@@ -202,8 +202,8 @@ public class PlayerScript : MonoBehaviour{
 			slots[ (int)Mathf.Repeat( selStart + i * Mathf.Sign(selLength), 10) ].GetComponent<SlotScript>().highlightSlot (1);
 		}
 
-		foreach (GameObject slot2 in slots) {
-			if (slot2.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().highlighted < 1) highlightedAllSlots = false;  
+		foreach (GameObject slot in slots) {
+			if (slot.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().highlighted < 1) highlightedAllSlots = false;  
 		}
 		
 		// Every slot is highlighted. Online games that are not in points mode end the match here.
@@ -228,8 +228,8 @@ public class PlayerScript : MonoBehaviour{
 		
 		bool highlightedAllSlots = true;
 		
-		foreach (GameObject slot2 in slots) {
-			if (slot2.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().highlighted < 1) highlightedAllSlots = false;  
+		foreach (GameObject slot in slots) {
+			if (slot.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().highlighted < 1) highlightedAllSlots = false;  
 		}
 		return highlightedAllSlots;
 	}
@@ -310,11 +310,11 @@ public class PlayerScript : MonoBehaviour{
 	public void jumpSwitch (int slotNum) {
 		GameObject firstBall = slots[slotNum].GetComponent<SlotScript>().currentBall;
 		GameObject secondBall = centralSlot.GetComponent<SlotScript>().currentBall;
-		int istContent = secondBall.GetComponent<BallScript>().letter;
+		int firstContent = secondBall.GetComponent<BallScript>().letter;
 		int secondContent = firstBall.GetComponent<BallScript>().letter;
 		
 		secondBall.GetComponent<BallScript>().SetLetter (secondContent);
-		firstBall.GetComponent<BallScript>().SetLetter (istContent);
+		firstBall.GetComponent<BallScript>().SetLetter (firstContent);
 	}
 	
 	public void Spin () {
@@ -339,9 +339,8 @@ public class PlayerScript : MonoBehaviour{
 	}
 
 	public int getWordPoints (int nSelStart, int nSelLength) {
-		int retValue = 0;
 		string wordGiven = getWord( nSelStart, nSelLength );
-		retValue = MScript.pointVals[ Mathf.Abs( wordGiven.Length - 1 )];
+		int retValue = MScript.pointVals[ Mathf.Abs( wordGiven.Length - 1 )];
 		return retValue;
 	}
 
@@ -637,14 +636,12 @@ public class PlayerScript : MonoBehaviour{
 	}
 	
 	public byte GetOrb (int orb) {
-		byte retVal = 0;
-		retVal = (byte) slots[orb].GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().letter;
+		byte retVal = (byte) slots[orb].GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().letter;
 		return retVal;
 	}
 	
 	public byte GetCenter () {
-		byte retVal = 0;
-		retVal = (byte) centralSlot.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().letter;
+		byte retVal = (byte) centralSlot.GetComponent<SlotScript>().currentBall.GetComponent<BallScript>().letter;
 		return retVal;
 	}
 	
@@ -662,7 +659,7 @@ public class PlayerScript : MonoBehaviour{
 		if (!MScript.online && !MScript.singlePlayer) {
 			// In local multiplayer, sunrise is set only when player 1 has the turn. The flip comes
 			// after the flare, 3.2 seconds later.
-			MScript.sunrise = ((MScript.playersTurn == 0) ? 1 : 0) != 0;
+			MScript.sunrise = MScript.playersTurn == 0;
 			Invoke ("ForceFlip", 3.2f);
 		}
 		if (MScript.sunrise && MScript.sunriseMusic) {

@@ -40,9 +40,9 @@ public class ReturnToButton : UnityEngine.MonoBehaviour
         // While pressed and hovered, the scale eases to 1.2 with SmoothDamp; otherwise it lerps,
         // back to 1 or up to 1.2.
         if (this.activated && this.selected)
-            this.spriteScaleFactor = UnityEngine.Mathf.SmoothDamp(this.spriteScaleFactor, (float) ((!this.activated) ? 1 : 1.2f), ref this.spriteScaleSpeed, 0.2f);
+            this.spriteScaleFactor = UnityEngine.Mathf.SmoothDamp(this.spriteScaleFactor, ((!this.activated) ? 1 : 1.2f), ref this.spriteScaleSpeed, 0.2f);
         else
-            this.spriteScaleFactor = UnityEngine.Mathf.Lerp(this.spriteScaleFactor, (float) ((!this.activated) ? 1 : 1.2f), UnityEngine.Time.deltaTime * 6f);
+            this.spriteScaleFactor = UnityEngine.Mathf.Lerp(this.spriteScaleFactor, ((!this.activated) ? 1 : 1.2f), UnityEngine.Time.deltaTime * 6f);
         this.transform.localScale = this.startSpriteScale * this.spriteScaleFactor;
         // The Escape key, which is the Android back button, also returns to the menu.
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))

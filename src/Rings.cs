@@ -43,12 +43,12 @@ public class Rings : UnityEngine.MonoBehaviour
             this.ring3Rot = UnityEngine.Mathf.Lerp(this.ring3Rot, this.ring3RotTarg, UnityEngine.Time.deltaTime * 6f);
             // Flips the outer ring 180° for player 0 so it faces the player whose turn it is; any
             // other turn value leaves it unflipped.
-            int num = 0;
+            int flip = 0;
             if (this.MScript.playersTurn == 0)
-                num = 1;
+                flip = 1;
             if (this.MScript.playersTurn == 1)
-                num = 0;
-            this.transform.eulerAngles = new UnityEngine.Vector3(0f, this.ring1Rot + (float) (num * 180), 180f);
+                flip = 0;
+            this.transform.eulerAngles = new UnityEngine.Vector3(0f, this.ring1Rot + flip * 180, 180f);
             this.ring2.transform.localEulerAngles = new UnityEngine.Vector3(this.ring2Rot, 0f, 0f);
             this.ring3.transform.localEulerAngles = new UnityEngine.Vector3(0f, this.ring3Rot, 0f);
         }

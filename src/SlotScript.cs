@@ -45,7 +45,7 @@ public class SlotScript : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // The user's own centre ball is deselected and refreshed every frame.
-        if (this.PScript.centralSlot == ((UnityEngine.Component) this.transform).gameObject && this.playerNum == this.MScript.User)
+        if (this.PScript.centralSlot == this.gameObject && this.playerNum == this.MScript.User)
         {
             this.selectBall(0);
             this.updateBall();
@@ -55,26 +55,26 @@ public class SlotScript : UnityEngine.MonoBehaviour
     public virtual void OnTouchEnter()
     {
         // A pull sound plays when a drag passes over any slot other than the centre.
-        if (this.PScript.dragging && this.PScript.centralSlot != ((UnityEngine.Component) this.transform).gameObject)
+        if (this.PScript.dragging && this.PScript.centralSlot != this.gameObject)
         {
-            ((UnityEngine.AudioSource)this.PScript.centralSlot.GetComponent<UnityEngine.AudioSource>()).pitch = 1f;
-            ((UnityEngine.AudioSource)this.PScript.centralSlot.GetComponent<UnityEngine.AudioSource>()).PlayOneShot(this.MScript.pullBall);
+            this.PScript.centralSlot.GetComponent<UnityEngine.AudioSource>().pitch = 1f;
+            this.PScript.centralSlot.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.MScript.pullBall);
         }
-        if (this.PScript.centralSlot == ((UnityEngine.Component) this.transform).gameObject)
+        if (this.PScript.centralSlot == this.gameObject)
             this.PScript.mouseOverCenter = true;
     }
 
     public virtual void OnTouchOver()
     {
         if (this.MScript.User == this.playerNum && !this.PScript.playerLock)
-            this.PScript.mouseSlot = ((UnityEngine.Component) this.transform).gameObject;
+            this.PScript.mouseSlot = this.gameObject;
     }
 
     public virtual void OnTouchDown()
     {
         // Touches count only for the local user's rack while it is not locked.
         if (this.MScript.User == this.playerNum && !this.PScript.playerLock)
-            if (this.PScript.centralSlot == ((UnityEngine.Component) this.transform).gameObject)
+            if (this.PScript.centralSlot == this.gameObject)
                 if (!this.PScript.madeMove)
                 {
                     this.PScript.startBallDrag(this.currentBall);
@@ -90,7 +90,7 @@ public class SlotScript : UnityEngine.MonoBehaviour
 
     public virtual void OnTouchDrag()
     {
-        if (this.MScript.User == this.playerNum && !this.PScript.playerLock && this.PScript.dragging && this.PScript.centralSlot == ((UnityEngine.Component) this.transform).gameObject)
+        if (this.MScript.User == this.playerNum && !this.PScript.playerLock && this.PScript.dragging && this.PScript.centralSlot == this.gameObject)
             this.currentBall.SendMessage("LiftBallTo", TouchConvert.touchPosition);
     }
 
@@ -102,7 +102,7 @@ public class SlotScript : UnityEngine.MonoBehaviour
     {
         if (!this.PScript.playerLock && this.MScript.User == this.playerNum)
         {
-            if (this.PScript.centralSlot == ((UnityEngine.Component) this.transform).gameObject)
+            if (this.PScript.centralSlot == this.gameObject)
             {
                 if (this.PScript.dragging)
                     this.endBallDrag();
@@ -125,7 +125,7 @@ public class SlotScript : UnityEngine.MonoBehaviour
     {
         if (this.MScript.User == this.playerNum && !this.PScript.playerLock)
             this.PScript.mouseSlot = this.PScript.centralSlot;
-        if (this.PScript.centralSlot == ((UnityEngine.Component) this.transform).gameObject)
+        if (this.PScript.centralSlot == this.gameObject)
             this.PScript.mouseOverCenter = false;
     }
 
@@ -169,8 +169,8 @@ public class SlotScript : UnityEngine.MonoBehaviour
         ((BallScript) this.currentBall.GetComponent(typeof(BallScript))).playerNum = this.MScript.User;
         ((BallScript) this.currentBall.GetComponent(typeof(BallScript))).currentSlotNum = ((SlotScript) ((BallScript) this.currentBall.GetComponent(typeof(BallScript))).currentSlot.GetComponent(typeof(SlotScript))).slotNum;
         // The target's ball is read before it is overwritten, so it can take the centre slot.
-        UnityEngine.GameObject currentBall = ((SlotScript) this.PScript.mouseSlot.GetComponent(typeof(SlotScript))).currentBall;
-        ((BallScript) currentBall.GetComponent(typeof(BallScript))).currentSlot = this.PScript.centralSlot;
+        UnityEngine.GameObject displacedBall = ((SlotScript) this.PScript.mouseSlot.GetComponent(typeof(SlotScript))).currentBall;
+        ((BallScript) displacedBall.GetComponent(typeof(BallScript))).currentSlot = this.PScript.centralSlot;
         // A real move happened only if the drop slot held another ball. This enables undo and
         // records prevSwitch.
         if (((SlotScript) this.PScript.mouseSlot.GetComponent(typeof(SlotScript))).currentBall != this.currentBall)
@@ -182,20 +182,20 @@ public class SlotScript : UnityEngine.MonoBehaviour
             this.PScript.lastMoveTime = UnityEngine.Time.time;
         }
         ((SlotScript) this.PScript.mouseSlot.GetComponent(typeof(SlotScript))).currentBall = this.currentBall;
-        this.currentBall = currentBall;
+        this.currentBall = displacedBall;
         // The centre now holds the displaced ball; if that is not the central ball, the swap
         // counts and the key's spin is marked done.
-        if (currentBall != this.MScript.centralBall)
+        if (displacedBall != this.MScript.centralBall)
         {
             ((KeyScript) this.PScript.Key.GetComponent(typeof(KeyScript))).SpinDone = true;
             this.PScript.madeMove = true;
-            ((UnityEngine.AudioSource)this.GetComponent<UnityEngine.AudioSource>()).pitch = 1f;
-            ((UnityEngine.AudioSource)this.GetComponent<UnityEngine.AudioSource>()).PlayOneShot(this.MScript.putBall);
+            this.GetComponent<UnityEngine.AudioSource>().pitch = 1f;
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.MScript.putBall);
             this.PScript.notifyTutorial();
         }
         else
         {
-            ((UnityEngine.AudioSource)this.GetComponent<UnityEngine.AudioSource>()).PlayOneShot(this.MScript.dropBall);
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.MScript.dropBall);
         }
     }
 

@@ -45,25 +45,23 @@ public class TimerObj : MonoBehaviour
 		// Beat length in samples assumes 44100 Hz audio; the default 0.3448276 s gives 15207
 		// samples.
 		this.tickSamples = Mathf.RoundToInt(this.tickTime * 44100f);
-		int num = Mathf.RoundToInt(this.phase * (float)this.tickSamples);
-		this.tickNum = (this.ticker.timeSamples + num) / this.tickSamples;
+		int phaseSamples = Mathf.RoundToInt(this.phase * this.tickSamples);
+		this.tickNum = (this.ticker.timeSamples + phaseSamples) / this.tickSamples;
 		if (this.counting && this.pNum != this.tickNum)
 		{
 			// Falls from 0 toward -360 over Countdown seconds; halfway is -180.
 			this.rotTarget = ((this.startTime - Time.time) * 360f / this.Countdown);
 			// The needle kicks back 3 degrees on the tick frame, then snaps to rotTarget.
-			float num2 = this.transform.eulerAngles.z - 3f;
 			Vector3 eulerAngles = this.transform.eulerAngles;
-			eulerAngles.z = num2;
+			eulerAngles.z -= 3f;
 			this.transform.eulerAngles = eulerAngles;
 			this.timerObj2.SendMessage("Tick", this.IsOdd(this.tickNum));
 			this.textObj.SendMessage("Tick", this.IsOdd(this.tickNum));
 		}
 		else
 		{
-			float num2 = this.rotTarget;
 			Vector3 eulerAngles2 = this.transform.eulerAngles;
-			eulerAngles2.z = num2;
+			eulerAngles2.z = this.rotTarget;
 			this.transform.eulerAngles = eulerAngles2;
 		}
 		this.pNum = this.tickNum;
@@ -87,5 +85,5 @@ public class TimerObj : MonoBehaviour
 		this.startTime = Time.time;
 	}
 
-	public virtual bool IsOdd(int VAL) => !(VAL % 2 == 0);
+	public virtual bool IsOdd(int value) => !(value % 2 == 0);
 }

@@ -31,7 +31,6 @@ public class TouchConvert : MonoBehaviour
 		Ray ray = new Ray();
 		if ( TouchCount > 0 ) {
 			touching = true;
-			ray = new Ray();
 		
 			if ( Input.touchCount == 0 && Input.GetMouseButton (0) ) {
 				ray = Camera.main.ScreenPointToRay (Input.mousePosition);
@@ -75,7 +74,6 @@ public class TouchConvert : MonoBehaviour
 				}
 			}else{
 			
-				hit2D = new RaycastHit2D();
 				hit2D = Physics2D.GetRayIntersection ( ray, Mathf.Infinity, layerMask );
 				if ( hit2D ) {
 					overObj = hit2D.transform.gameObject;

@@ -35,9 +35,7 @@ public class guiFader : MonoBehaviour {
 			Color temp = GUI.color;
 			temp.a = alpha;
 			GUI.color = temp;
-			float left = 0;
-			float top = 0;
-			GUI.DrawTexture(new Rect(left, top, Screen.width + 10, Screen.height + 10), fadeTex);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width + 10, Screen.height + 10), fadeTex);
 			GUI.color = Color.white;
 		}
 		if (musicObj) {

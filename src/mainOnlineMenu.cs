@@ -5,9 +5,6 @@ public class mainOnlineMenu : MonoBehaviour {
 	private GameObject MenuMan;
 	private MainMenu MScript;
 	
-	/// <summary>
-	/// The Manager lookup is guarded because that object may be absent, leaving TBScript null.
-	/// </summary>
 	public void Start () {
 		MenuMan = GameObject.Find("MenuManager");
 		MScript = (MainMenu) MenuMan.GetComponent(typeof(MainMenu));

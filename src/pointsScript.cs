@@ -19,12 +19,11 @@ public class pointsScript : UnityEngine.MonoBehaviour
     {
         // SmoothDamp eases toward points over about 0.5 s; pointsDelta carries the velocity
         // between frames.
-        this.displayPoints = UnityEngine.Mathf.SmoothDamp(this.displayPoints, (float) this.points, ref this.pointsDelta, 0.5f);
+        this.displayPoints = UnityEngine.Mathf.SmoothDamp(this.displayPoints, this.points, ref this.pointsDelta, 0.5f);
         // Exposes the unrounded value so other scripts can read the in-between count.
         this.floatPoints = this.displayPoints;
-        int num = default(int);
-        num = UnityEngine.Mathf.RoundToInt(this.displayPoints);
-        ((UnityEngine.TextMesh) GetComponent(typeof(UnityEngine.TextMesh))).text = num.ToString();
+        int shownPoints = UnityEngine.Mathf.RoundToInt(this.displayPoints);
+        ((UnityEngine.TextMesh) GetComponent(typeof(UnityEngine.TextMesh))).text = shownPoints.ToString();
     }
 
     /// <summary>
