@@ -26,7 +26,6 @@ public class Social : MonoBehaviour
    /// then shows them again.
    /// </summary>
    public virtual IEnumerator  Mail (){
-      Texture2D screenCap = null;
       twitter.GetComponent<Renderer>().enabled = false;
  	  facebook.GetComponent<Renderer>().enabled = false;
  	  mail.GetComponent<Renderer>().enabled = false;
@@ -35,11 +34,10 @@ public class Social : MonoBehaviour
 		twitter.GetComponent<Renderer>().enabled = true;
  	  facebook.GetComponent<Renderer>().enabled = true;
  	  mail.GetComponent<Renderer>().enabled = true;
-	    String thePost = null;
 	    // GetWords returns null when no words were found, which concatenates as nothing, giving
 	    // "My words:.".
-	    thePost = "My words:" + GetWords() + ".";
-		testText = (thePost);
+	    String thePost = "My words:" + GetWords() + ".";
+		testText = thePost;
 	}
    public virtual IEnumerator  Facebook (){
       Texture2D screenCap = null;
@@ -51,15 +49,13 @@ public class Social : MonoBehaviour
 		twitter.GetComponent<Renderer>().enabled = true;
  	  facebook.GetComponent<Renderer>().enabled = true;
  	  mail.GetComponent<Renderer>().enabled = true;
-	    String thePost = null;
-	    thePost = "Just scored " + pointsDisplay.text + " points in Letterswirl. My words:" + GetWords() + ".";
-		testText = (thePost);
+	    String thePost = "Just scored " + pointsDisplay.text + " points in Letterswirl. My words:" + GetWords() + ".";
+		testText = thePost;
 	    // screenCap is always null here, so no image is passed with the post.
 	    Post.PostFacebookImage(thePost,"www.game-site.example",screenCap);
 	}
 
    public virtual IEnumerator  Twitter (){
-      Texture2D screenCap = null;
       twitter.GetComponent<Renderer>().enabled = false;
  	  facebook.GetComponent<Renderer>().enabled = false;
  	  mail.GetComponent<Renderer>().enabled = false;
@@ -67,15 +63,14 @@ public class Social : MonoBehaviour
 		twitter.GetComponent<Renderer>().enabled = true;
  	  facebook.GetComponent<Renderer>().enabled = true;
  	  mail.GetComponent<Renderer>().enabled = true;
-	   String thePost = null;
-	   thePost = "#Letterswirl Scored " + pointsDisplay.text + " points. Words: " + GetWords() + ".";
+	   String thePost = "#Letterswirl Scored " + pointsDisplay.text + " points. Words: " + GetWords() + ".";
         // Once the post passes 130 characters it is cut to at most 133 and "..." is appended; a
         // 200-character post becomes 136 characters.
         if(thePost.Length > 130){
         	thePost = thePost.Substring(0,Mathf.Min(133, thePost.Length));
         	thePost = thePost + "...";
         }
-		testText = (thePost);
+		testText = thePost;
 	}
 
 	
@@ -84,7 +79,7 @@ public class Social : MonoBehaviour
 	/// </summary>
 	public virtual String  GetWords (){
 	String[,] WordArray = MScript.Players[0].GetComponent<PlayerScript>().allWords;
-	String Ultimate = null;
+	String joinedWords = null;
 			for(int h =0; h<10; h++)
 			{
 			for(int s =0; s<20; s++)
@@ -92,11 +87,11 @@ public class Social : MonoBehaviour
 				if(!System.String.IsNullOrEmpty(WordArray[h,s]))
 				{
 				String curWord = WordArray[h,s];
-				Ultimate += " " + curWord.ToUpper();
+				joinedWords += " " + curWord.ToUpper();
 				}
 			}
 			}
-	return Ultimate;
+	return joinedWords;
 	}
 	
 	public virtual void  Main (){}

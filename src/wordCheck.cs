@@ -25,7 +25,7 @@ public class wordCheck : MonoBehaviour
 	
 	public static void setLanguage(string res)
 	{
-		string[] words = (Resources.Load(res) as TextAsset).text.Split((char)"\n"[0]);
+		string[] words = (Resources.Load(res) as TextAsset).text.Split('\n');
 		wordList = new Dictionary<string, bool>();
 		// Duplicate trimmed lines, including two blank ones, make Add throw; entries must be
 		// lowercase because lookups lowercase the word.
@@ -40,7 +40,7 @@ public class wordCheck : MonoBehaviour
 
 	public static void setCurses(string res)
 	{
-		string[] words = (Resources.Load(res) as TextAsset).text.Split((char)"\n"[0]);
+		string[] words = (Resources.Load(res) as TextAsset).text.Split('\n');
 		curseList = new Dictionary<string, bool>();
 		foreach(string w in words)
 			curseList.Add(w.Trim(), true);
