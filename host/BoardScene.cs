@@ -24,11 +24,9 @@ static class BoardScene
 		int players = single ? 1 : 2;
 
 		GameObject pivot = Obj("Pivot").Clips(false, ("CameraPivot", 2), ("CameraPivotBack", 2)).gameObject;
-		GameObject cam = Obj("Main Camera", 0, 0, pivot);
-		cam.tag = "MainCamera";
-		cam.transform.localPosition = new Vector3(0, 0, -10);
-		cam.Add<Camera>().cullingMask = 1;
-		cam.Add<TouchConvert>().layerMask = 1;
+		GameObject cam = MainCamera(pivot);
+		cam.GetComponent<Camera>().cullingMask = 1;
+		cam.GetComponent<TouchConvert>().layerMask = 1;
 		Animator camSpin = cam.Add<Animator>();
 
 		GameObject masterObj = Obj("MasterScript");

@@ -17,6 +17,17 @@ static class Build
 		return go;
 	}
 
+	// The main camera, 10 units back, with the touch input on it.
+	public static GameObject MainCamera(GameObject parent = null)
+	{
+		GameObject cam = Obj("Main Camera", 0, 0, parent);
+		cam.tag = "MainCamera";
+		cam.transform.localPosition = new Vector3(0, 0, -10);
+		cam.Add<Camera>();
+		cam.Add<TouchConvert>();
+		return cam;
+	}
+
 	public static T Add<T>(this GameObject go) where T : Component, new() => go.AddComponent<T>();
 
 	public static GameObject With<T>(this GameObject go, Action<T> set = null) where T : Component, new()

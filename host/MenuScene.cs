@@ -12,11 +12,7 @@ static class MenuScene
 		MainMenuCamParent camParent = rig.Add<MainMenuCamParent>();
 		camParent.camPositionsX = new float[] { 0, 14, -14 };
 		camParent.Dust = Obj("Dust").Add<ParticleSystem>();
-		GameObject cam = Obj("Main Camera", 0, 0, rig);
-		cam.tag = "MainCamera";
-		cam.transform.localPosition = new Vector3(0, 0, -10);
-		cam.Add<Camera>();
-		cam.Add<TouchConvert>();
+		GameObject cam = MainCamera(rig);
 		cam.Add<Animator>();
 		cam.Add<FitDevice>();
 		cam.Add<GenericCamFit>();

@@ -32,16 +32,6 @@ static class Scenes
 		manager.Add<PlatformServices>();
 	}
 
-	static GameObject Camera()
-	{
-		GameObject cam = Obj("Main Camera");
-		cam.tag = "MainCamera";
-		cam.transform.localPosition = new Vector3(0, 0, -10);
-		cam.Add<Camera>();
-		cam.Add<TouchConvert>();
-		return cam;
-	}
-
 	static void FaceToFaceTutorial()
 	{
 		MasterScript m = BoardScene.Make(Board.Tutorial);
@@ -165,7 +155,7 @@ static class Scenes
 	// The timed mode's tutorial pages: dragged sideways, they settle on the page nearest the centre.
 	static void TimedTutorial()
 	{
-		Camera();
+		MainCamera();
 		GameObject pages = Obj("Pages");
 		TutorialScroll scroll = pages.Add<TutorialScroll>();
 		string[] texts = { "Light the whole ring before the clock runs out", "Swipe words one way round", "A full ring deals the next level", "Each level is faster" };
@@ -191,7 +181,7 @@ static class Scenes
 	// Slides of the rules; the last one leads to a face-to-face game.
 	static void Slides()
 	{
-		Camera();
+		MainCamera();
 		GameObject slides = Obj("Slides");
 		slides.Touchable(11, 20);
 		Tutorial tutorial = slides.Add<Tutorial>();

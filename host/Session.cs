@@ -72,9 +72,10 @@ public class Session
 		for (int i = 0; i < words.Length;)
 		{
 			int n = words.Length - i;
-			while (n > 0 && Target(string.Join(" ", words.Skip(i).Take(n))) is null) n--;
+			Vector3? at = null;
+			while (n > 0 && (at = Target(string.Join(" ", words.Skip(i).Take(n)))) is null) n--;
 			if (n == 0) return "nothing to touch named " + words[i] + "\n";
-			points.Add(Camera.main.WorldToScreenPoint(Target(string.Join(" ", words.Skip(i).Take(n))).Value));
+			points.Add(Camera.main.WorldToScreenPoint(at.Value));
 			i += n;
 		}
 		Touch(points[0], TouchPhase.Began);

@@ -865,11 +865,11 @@ public class MasterScript : MonoBehaviour
 	public virtual byte[] generateMatchData(bool isTurn)
 	{
 		byte[] data = new byte[MDataLength];
-		PlayerScript local = Players[0].GetComponent<PlayerScript>();
+		PlayerScript local = Players[0].GetComponent<PlayerScript>(), opponent = Players[1].GetComponent<PlayerScript>();
 		int seat = TBScript.localSeat();
 		for (int i = 0; i < 10; i++) {
 			data[seat * 10 + i] = local.GetOrb(i);
-			data[(1 - seat) * 10 + i] = Players[1].GetComponent<PlayerScript>().GetOrb(i);
+			data[(1 - seat) * 10 + i] = opponent.GetOrb(i);
 		}
 		data[20] = local.GetCenter();
 		data[21] = 10;
@@ -893,16 +893,17 @@ public class MasterScript : MonoBehaviour
 	/// made is taken back, so makeMove can play it again.
 	/// </summary>
 	public virtual void loadBalls() {
+		PlayerScript local = Players[0].GetComponent<PlayerScript>(), opponent = Players[1].GetComponent<PlayerScript>();
 		int seat = TBScript.localSeat();
 		lastReceivedMove = (localMData[22] == 0) ? localMData[21] : 10;
 		for (int i = 0; i < 10; i++) {
-			Players[0].GetComponent<PlayerScript>().slots[i].GetComponent<SlotScript>().SetBall(localMData[seat * 10 + i]);
-			Players[1].GetComponent<PlayerScript>().slots[i].GetComponent<SlotScript>().SetBall(localMData[(1 - seat) * 10 + i]);
+			local.slots[i].GetComponent<SlotScript>().SetBall(localMData[seat * 10 + i]);
+			opponent.slots[i].GetComponent<SlotScript>().SetBall(localMData[(1 - seat) * 10 + i]);
 		}
-		Players[0].GetComponent<PlayerScript>().SetCenter(localMData[20]);
+		local.SetCenter(localMData[20]);
 		if (lastReceivedMove < 10) {
-			Players[0].GetComponent<PlayerScript>().SetCenter(localMData[(1 - seat) * 10 + lastReceivedMove]);
-			Players[1].GetComponent<PlayerScript>().slots[lastReceivedMove].GetComponent<SlotScript>().SetBall(localMData[20]);
+			local.SetCenter(localMData[(1 - seat) * 10 + lastReceivedMove]);
+			opponent.slots[lastReceivedMove].GetComponent<SlotScript>().SetBall(localMData[20]);
 		}
 	}
 
